@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class GoogleIABEventListener : MonoBehaviour {
+
+    public GoogleIABEventListener() { }
+}
