@@ -1,0 +1,59 @@
+// Test helper: plays the game through the start program, as a player types its commands.
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public sealed class Play
+{
+	public readonly StringWriter Out = new StringWriter();
+	public readonly string Prefs;
+	readonly StartProgram program;
+
+	public Play(string prefs = null)
+	{
+		Prefs = prefs ?? Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".json");
+		program = new StartProgram(Out, Prefs);
+	}
+
+	/// <summary>A new game, through the title and the twelve comic pages into InGame.</summary>
+	public static Play NewGame()
+	{
+		Play p = new Play().Do("wait 7.5");
+		for (int i = 0; i < 12; i++) p.Do("call StartManager RightBtn");
+		return p.Do("wait 0.1");
+	}
+
+	/// <summary>Continues the saved game in prefs: the title goes straight into InGame.</summary>
+	public static Play Continue(string prefs) { return new Play(prefs).Do("wait 7.2"); }
+
+	public static GameManager GM { get { return SingleToneBase<GameManager>.Instance; } }
+	public static Player_State ST { get { return GM.player_ST; } }
+	public static Player Hero { get { return GM.Player.GetComponent<Player>(); } }
+
+	public Play Do(params string[] lines)
+	{
+		foreach (string line in lines) program.Execute(line);
+		return this;
+	}
+
+	public string Show()
+	{
+		Out.GetStringBuilder().Clear();
+		program.Execute("show");
+		return Out.ToString();
+	}
+
+	public static GameObject Find(string name)
+	{
+		foreach (GameObject go in Engine.SceneObjects) if (go.name == name) return go;
+		return null;
+	}
+
+	public static string Text(string name) { return Find(name).GetComponent<UILabel>().text; }
+
+	/// <summary>No script callback threw.</summary>
+	public static void NoErrors() { Assert.Equal("", string.Join("\n", Engine.Errors)); }
+}
