@@ -43,7 +43,11 @@ namespace UnityEngine
 		/// <summary>Clears everything and loads the first scene, as the player does at launch.</summary>
 		public static void Start(string firstScene)
 		{
-			foreach (GameObject go in objects.ToArray()) go.destroyed = true;
+			foreach (GameObject go in objects.ToArray())
+			{
+				foreach (Component c in go.components) Kill(c);
+				go.destroyed = true;
+			}
 			objects.Clear(); behaviours.Clear(); colliders.Clear(); touching.Clear(); posted.Clear();
 			destroyQueue.Clear(); Shown.Clear(); Errors.Clear(); GuiLabels.Clear();
 			QuitRequested = false; time = unscaledTime = 0; frameCount = 0; Time.timeScale = 1;

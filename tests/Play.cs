@@ -12,8 +12,12 @@ public sealed class Play
 	public readonly string Prefs;
 	readonly StartProgram program;
 
+	/// <summary>The play started last.</summary>
+	public static Play Last;
+
 	public Play(string prefs = null)
 	{
+		Last = this;
 		Prefs = prefs ?? Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".json");
 		program = new StartProgram(Out, Prefs);
 	}
