@@ -18,6 +18,7 @@ public sealed class Play
 	public Play(string prefs = null)
 	{
 		Last = this;
+		UnityEngine.Random.InitState(7);
 		Prefs = prefs ?? Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".json");
 		program = new StartProgram(Out, Prefs);
 	}
@@ -32,6 +33,24 @@ public sealed class Play
 
 	/// <summary>Continues the saved game in prefs: the title goes straight into InGame.</summary>
 	public static Play Continue(string prefs) { return new Play(prefs).Do("wait 7.2"); }
+
+	/// <summary>A saved profile set up by the test, continued from the title on a full wave.</summary>
+	public static Play Profile(Action<Player_State> setup)
+	{
+		Play p = NewGame();
+		ST.MonsterNum = -1;
+		setup(ST);
+		GM.Save();
+		return Continue(p.Prefs);
+	}
+
+	/// <summary>Plays until the condition holds, at most the given game seconds.</summary>
+	public Play Until(Func<bool> condition, float seconds)
+	{
+		for (int i = 0; i < seconds * 60 && !condition(); i++) Engine.Step();
+		Assert.True(condition(), "condition not met in " + seconds + " s");
+		return this;
+	}
 
 	public static GameManager GM { get { return SingleToneBase<GameManager>.Instance; } }
 	public static Player_State ST { get { return GM.player_ST; } }
