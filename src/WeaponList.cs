@@ -132,7 +132,7 @@ public class WeaponList : MonoBehaviour
             Money.text = "완료";
         }
         // Locked until the stage reaches the weapon's level. The lock only blocks MountBtn.
-        if (SingleToneBase<Database_Mgr>.Instance.WeaponInfo[_index].level <= SingleToneBase<GameManager>.Instance.player_ST.stage)
+        if (SingleToneBase<Database_Mgr>.Instance.WeaponInfo[SingleToneBase<GameManager>.Instance.player_ST.Weapon[_index].num].level <= SingleToneBase<GameManager>.Instance.player_ST.stage)
         {
             Touchblock = false;
             lockimage.SetActive(false);
@@ -140,7 +140,7 @@ public class WeaponList : MonoBehaviour
         }
         else
         {
-            lockText.text = SingleToneBase<Database_Mgr>.Instance.WeaponInfo[_index].level.ToString();
+            lockText.text = SingleToneBase<Database_Mgr>.Instance.WeaponInfo[SingleToneBase<GameManager>.Instance.player_ST.Weapon[_index].num].level.ToString();
             Touchblock = true;
             lockimage.SetActive(true);
         }
@@ -188,7 +188,7 @@ public class WeaponList : MonoBehaviour
                 if (_UpgradeProbability + SingleToneBase<GameManager>.Instance.player_ST.WeaponUpgradeUp >= DD || SingleToneBase<Coin_Jelly>.Instance.Jelly)
                 {
                     SingleToneBase<GameManager>.Instance.player_ST.Weapon[_index].upgrade += 1;
-                    SingleToneBase<GameManager>.Instance.player_ST.Weapon[_index].damage += SingleToneBase<Database_Mgr>.Instance.WeaponInfo[_index].UpgradePoint;
+                    SingleToneBase<GameManager>.Instance.player_ST.Weapon[_index].damage += SingleToneBase<Database_Mgr>.Instance.WeaponInfo[SingleToneBase<GameManager>.Instance.player_ST.Weapon[_index].num].UpgradePoint;
 
                     Success = 1;
                     // Stopping by name first restarts the effect from its first frame when
@@ -202,7 +202,7 @@ public class WeaponList : MonoBehaviour
                 
 
                 SingleToneBase<GameManager>.Instance.player_ST.Weapon[_index].upgrade += 1;
-                SingleToneBase<GameManager>.Instance.player_ST.Weapon[_index].damage += SingleToneBase<Database_Mgr>.Instance.WeaponInfo[_index].UpgradePoint;
+                SingleToneBase<GameManager>.Instance.player_ST.Weapon[_index].damage += SingleToneBase<Database_Mgr>.Instance.WeaponInfo[SingleToneBase<GameManager>.Instance.player_ST.Weapon[_index].num].UpgradePoint;
 
                 Success = 1;
                 StopCoroutine("UpSuccess");
