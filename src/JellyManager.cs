@@ -40,7 +40,7 @@ public class JellyManager : SingleToneBase<JellyManager>
 
     public void OnBoosterDamage()
     {
-        SingleToneBase<GameManager>.Instance.player_ST.BoosterDamage += 1800;
+        SingleToneBase<GameManager>.Instance.player_ST.BoosterDamage += 1200;
         StartCoroutine("BoosterDamage");
     }
     public void StartBoosterDamage()
