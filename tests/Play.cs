@@ -69,9 +69,17 @@ public sealed class Play
 		return Out.ToString();
 	}
 
+	/// <summary>The first object of that name, or a path from it: "ShopPage/Damage".</summary>
 	public static GameObject Find(string name)
 	{
-		foreach (GameObject go in Engine.SceneObjects) if (go.name == name) return go;
+		string[] path = name.Split('/');
+		foreach (GameObject go in Engine.SceneObjects)
+		{
+			if (go.name != path[0]) continue;
+			Transform t = go.transform;
+			for (int i = 1; i < path.Length && t != null; i++) t = t.FindChild(path[i]);
+			if (t != null) return t.gameObject;
+		}
 		return null;
 	}
 
