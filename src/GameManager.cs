@@ -556,8 +556,8 @@ public class GameManager : SingleToneBase<GameManager>
 	}
 
 	/// <summary>
-	/// Counts down one step per second by restarting itself; on 0 it takes the No path. The timer
-	/// keeps running after the player presses Ok or No.
+	/// Counts down one step per second by restarting itself; on 0 it takes the No path. Ok and No
+	/// stop it.
 	/// </summary>
 	IEnumerator TimeCount()
 	{
@@ -577,7 +577,7 @@ public class GameManager : SingleToneBase<GameManager>
 
 	public void CostumeDialogOk()
 	{
-		
+		StopCoroutine("TimeCount");
 		ItemMananger.Instance.GetCostume(costume.num,costume.hidden, costume.value);
 		
 		if (BossCostume)
@@ -597,6 +597,7 @@ public class GameManager : SingleToneBase<GameManager>
 
 	public void CostumeDialogNo()
 	{
+		StopCoroutine("TimeCount");
 		if (BossCostume)
 		{
 			BossRaidManager.Instance.EndBoss();
