@@ -12,6 +12,7 @@ public class BossRaidCostumeList : MonoBehaviour {
 	bool				Enter = true;
 	// Use this for initialization
 	void Start () {
+		ReSet();
 	}
 	
 	// Update is called once per frame

@@ -21,10 +21,12 @@ public class StartTests
 		Assert.Equal("나무 막대기", db.WeaponInfo[0].Name);
 		Assert.Equal(0, db.WeaponInfo[0].level);
 		Assert.Equal(10, db.WeaponInfo[1].level);
-		Assert.Equal(24, db.WeaponInfo[1].MonsterNum);
-		Assert.Equal(4, db.MonsterInfo[33].stage);
-		Assert.Equal(-1, db.MonsterInfo[30].dropcostume1);
-		Assert.Equal(24, db.MonsterInfo[0].dropcostume2);
+		Assert.Equal(2, db.WeaponInfo[3].MonsterNum);
+		Assert.Equal(4, db.MonsterInfo[0].stage);
+		Assert.Equal(3, db.MonsterInfo[33].stage);
+		Assert.Equal(-1, db.MonsterInfo[9].dropcostume1);
+		Assert.Equal(24, db.MonsterInfo[10].dropcostume2);
+		Assert.Equal(5, db.MonsterInfo[10].dropcostumekind2);
 		Play.NoErrors();
 	}
 
