@@ -198,7 +198,8 @@ public static class Scenes
 		for (int i = 0; i < 4; i++)
 		{
 			mm.DialogBtn[i] = Sprite(dialogButtons[i], mm.Dialogs.transform, dialogButtons[i], -150 + 100 * i, -80).gameObject;
-			if (i != 1) mm.DialogBtn[i].AddComponent<ExitBtn>().Obj = mm.Dialogs;
+			// Back (the only button of a notice) and Cancel close the dialog; Exit calls GameManager.Exitbtn.
+			if (i == 0 || i == 2) mm.DialogBtn[i].AddComponent<ExitBtn>().Obj = mm.Dialogs;
 		}
 		mm.TextBox = Obj("TextBox", root, 0, 0, false);
 		mm.TextBoxLabel = Label("TextBoxLabel", mm.TextBox.transform);

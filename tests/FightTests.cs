@@ -38,7 +38,7 @@ public class FightTests
 		p.Until(() => ST.stage == 3, 40);
 		Assert.True(Find("Village1(Clone)") != null || Find("Village2(Clone)") != null);
 		Assert.Equal(9, Target.FullHp);
-		Assert.True(Engine.SceneObjects.Any(g => g.name.StartsWith("Cloud") && g.GetComponent<FlyMove>() != null));
+		Assert.Contains(Engine.SceneObjects, g => g.name.StartsWith("Cloud") && g.GetComponent<FlyMove>() != null);
 		NoErrors();
 	}
 

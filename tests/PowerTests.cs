@@ -121,7 +121,7 @@ public class PowerTests
 		Assert.Equal("Player_7", Hero.Level0_5_body.GetComponent<UISprite>().spriteName);
 		p.Until(() => Hero.AttackAni6_9[1].activeSelf, 3).Do("wait 0.05");
 		Assert.True(Hero.AttackAni6_9[2].activeSelf);
-		Assert.Single(Hero.AttackAni6_9.Where(a => a.activeSelf));
+		Assert.Single(Hero.AttackAni6_9, a => a.activeSelf);
 
 		Profile(s => s.Level = 12);
 		Assert.Equal(1, Bodies(out shown));
