@@ -194,7 +194,7 @@ namespace UnityEngine
 		{
 			if (!go.activeInHierarchy)
 			{
-				Engine.Report("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
+				Engine.Report("Coroutine couldn't be started because the game object '" + name + "' is inactive!");
 				return null;
 			}
 			Coroutine c = new Coroutine { name = routineName, routine = routine };

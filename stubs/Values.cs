@@ -232,8 +232,8 @@ namespace UnityEngine
 	{
 		public bool useGravity = true;
 		public bool isKinematic;
-		public Vector3 velocity;
-		public void AddForce(Vector3 force) { velocity = velocity + force * 0.02f; }
+		/// <summary>No physics simulation here: bodies stay where the scripts put them.</summary>
+		public void AddForce(Vector3 force) { }
 	}
 
 	public static class Physics
@@ -277,7 +277,6 @@ namespace UnityEngine
 		public float orthographicSize = 1;
 		public float nearClipPlane = -10;
 		public RenderTexture targetTexture;
-		public int renders;
 
 		public Vector3 ScreenToWorldPoint(Vector3 p)
 		{
@@ -290,7 +289,7 @@ namespace UnityEngine
 			return new Ray(ScreenToWorldPoint(new Vector3(p.x, p.y, nearClipPlane)), Vector3.forward);
 		}
 		/// <summary>No renderer here: a render leaves its target blank.</summary>
-		public void Render() { renders++; }
+		public void Render() { }
 	}
 
 	// ---- textures: real PNG files of the right size, blank pixels ----

@@ -132,7 +132,7 @@ public class FightTests
 		int hp = m.Hp;
 		p.Do("touch 700 360");
 		Assert.Equal(hp - 11, m.Hp);
-		Assert.Equal(1, Count("TouchAni(Clone)"));
+		Assert.Equal(60f / 360, Find("TouchAni(Clone)").transform.position.x, 3);
 		GameObject number = Engine.SceneObjects.Last(g => g.name == "DamageNormal(Clone)");
 		float y = number.transform.position.y;
 		p.Do("wait 0.2");

@@ -153,6 +153,11 @@ public class ShopTests
 		p.Do("call Mercenary_1 OnBtn");
 		Assert.Equal(10, ST.Pet_1_Level);
 
+		ST.Pet_2 = true;
+		ST.Pet_2_Level = 2;
+		Assert.Equal(60, Hero.DamageCheck(true));
+		Assert.Equal(3, SingleToneBase<ItemMananger>.Instance.CostumesCri);
+		ST.Pet_2 = false;
 		ST.Pet_1_Level = 1;
 		p.Until(() => Hero.PS == PlayerState.attack, 3);
 		MonsterState m = GM.Monster.GetComponent<MonsterState>();
