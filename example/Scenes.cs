@@ -49,7 +49,7 @@ public static class Scenes
 	static T Prefab<T>(string name, string sprite) where T : Component
 	{
 		GameObject go = Obj(name);
-		go.AddComponent<UISprite>().spriteName = sprite;
+		if (sprite != null) go.AddComponent<UISprite>().spriteName = sprite;
 		T t = go.GetComponent<T>() ?? go.AddComponent<T>();
 		Engine.MakePrefab(go);
 		return t;
@@ -130,11 +130,11 @@ public static class Scenes
 		gm.TouchPad = pad;
 
 		// Prefabs the fight makes.
-		Damage normal = Prefab<UILabel>("DamageNormal", "").gameObject.AddComponent<Damage>();
-		Damage critical = Prefab<UILabel>("DamageCritical", "").gameObject.AddComponent<Damage>();
+		Damage normal = Prefab<UILabel>("DamageNormal", null).gameObject.AddComponent<Damage>();
+		Damage critical = Prefab<UILabel>("DamageCritical", null).gameObject.AddComponent<Damage>();
 		normal.UpSpeed = critical.UpSpeed = 0.3f;
 		gm.Damage = new[] { normal.gameObject, critical.gameObject };
-		UILabel powerUp = Prefab<UILabel>("PowerUpLabel", "");
+		UILabel powerUp = Prefab<UILabel>("PowerUpLabel", null);
 		powerUp.text = "Power Up";
 		powerUp.gameObject.AddComponent<FlyMove>().what = "power";
 		gm.PowerUpLabel = powerUp;
@@ -235,7 +235,8 @@ public static class Scenes
 		item.gameObject.AddComponent<DropClip>();
 		ci.Item = item.gameObject;
 		ci.MonsterPos = monsterPos.transform;
-		ci.atlas = new[] { Prefab<UIAtlas>("WeaponAtlas", ""), Prefab<UIAtlas>("CostumeAtlas", "") };
+		UIAtlas costumeAtlas = Prefab<UIAtlas>("CostumeAtlas", null);
+		ci.atlas = new[] { Prefab<UIAtlas>("WeaponAtlas", null), costumeAtlas };
 
 		Obj("JellyManager").AddComponent<JellyManager>();
 		Obj("InApp").AddComponent<InApp>();
@@ -362,7 +363,7 @@ public static class Scenes
 		Sprite("StayBtn", brm.ColOutDialog.transform, "Stay", -100);
 		Sprite("LeaveBtn", brm.ColOutDialog.transform, "Leave", 100);
 
-		Lottery(cam);
+		Lottery(cam, costumeAtlas);
 	}
 
 	static GameObject HpBar(string name)
@@ -447,7 +448,7 @@ public static class Scenes
 		return bag;
 	}
 
-	static void Lottery(Camera cam)
+	static void Lottery(Camera cam, UIAtlas costumeAtlas)
 	{
 		LotteryManager lm = Obj("LotteryManager").AddComponent<LotteryManager>();
 		lm.ca = cam;
@@ -483,7 +484,7 @@ public static class Scenes
 		Effect e = lm.Effect.AddComponent<Effect>();
 		e.sprite = Sprites("Shine", lm.Effect.transform, 3);
 		e.time = 0.2f;
-		lm.atlas = new[] { Prefab<UIAtlas>("LotteryAtlas", ""), Prefab<UIAtlas>("CostumeAtlas", "") };
+		lm.atlas = new[] { Prefab<UIAtlas>("LotteryAtlas", null), costumeAtlas };
 	}
 }
 
