@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (UnityEngine): objects, components, transforms and MonoBehaviour.
-// Only the members that src/ and the start program call; see ../shared/engine.md.
+// Only the members that src/ and the start program call.
 using System;
 using System.Collections;
 using System.Collections.Generic;
