@@ -138,8 +138,15 @@ public static class Scenes
 		powerUp.text = "Power Up";
 		powerUp.gameObject.AddComponent<FlyMove>().what = "power";
 		gm.PowerUpLabel = powerUp;
-		GameObject coin = Prefab<FlyCoin>("ExCoin", "Coin").gameObject;
-		coin.AddComponent<Rigidbody>();
+		// The coins of a kill: the copy at the monster waits and goes; its child coins fly to CoinPos.
+		GameObject coin = Sprite("ExCoin", null, "Coin").gameObject;
+		for (int i = 0; i <= 3; i++)
+		{
+			GameObject c = i == 0 ? coin : Sprite("Coin" + i, coin.transform, "Coin", 30 * i - 60).gameObject;
+			c.AddComponent<FlyCoin>();
+			c.AddComponent<Rigidbody>();
+		}
+		Engine.MakePrefab(coin);
 		gm.ExCoin = coin;
 
 		// The top of the screen.
@@ -186,24 +193,28 @@ public static class Scenes
 		Sprite("LeaderboardBtn", gm.MenuDialog.transform, "Leaderboard", -100, 0);
 		Sprite("WebPageBtn", gm.MenuDialog.transform, "WebPage", 100, 0);
 		Sprite("CloudLoadBtn", gm.MenuDialog.transform, "CloudLoad", 0, -100).gameObject.AddComponent<CloudLoadBtn>();
+		CloseButton("MenuCloseBtn", gm.MenuDialog);
 
 		MenuManager mm = Obj("MenuManager").AddComponent<MenuManager>();
 		mm.HelpWindow = Obj("HelpWindow", root, 0, 0, false);
 		mm.HelpSprite = Sprite("HelpSprite", mm.HelpWindow.transform, "1");
 		mm.HelpBtn = new[] { Sprite("HelpLeftBtn", mm.HelpWindow.transform, "Left", -560).gameObject, Sprite("HelpRightBtn", mm.HelpWindow.transform, "Right", 560).gameObject };
+		CloseButton("HelpCloseBtn", mm.HelpWindow);
 		mm.Dialogs = Obj("Dialogs", root, 0, 0, false);
 		mm.label = Label("DialogLabel", mm.Dialogs.transform, "", 0, 50);
 		string[] dialogButtons = { "BackBtn", "ExitGameBtn", "CancelBtn", "CloseBtn" };
 		mm.DialogBtn = new GameObject[4];
 		for (int i = 0; i < 4; i++)
 		{
-			mm.DialogBtn[i] = Sprite(dialogButtons[i], mm.Dialogs.transform, dialogButtons[i], -150 + 100 * i, -80).gameObject;
+			// Hidden until an opener shows the ones it needs.
+			mm.DialogBtn[i] = Sprite(dialogButtons[i], mm.Dialogs.transform, dialogButtons[i], -150 + 100 * i, -80, false).gameObject;
 			// Back (the only button of a notice) and Cancel close the dialog; Exit calls GameManager.Exitbtn.
 			if (i == 0 || i == 2) mm.DialogBtn[i].AddComponent<ExitBtn>().Obj = mm.Dialogs;
 		}
 		mm.TextBox = Obj("TextBox", root, 0, 0, false);
 		mm.TextBoxLabel = Label("TextBoxLabel", mm.TextBox.transform);
 		mm.Money = Sprite("Money", mm.TextBox.transform, "Jelly", -80);
+		CloseButton("TextBoxCloseBtn", mm.TextBox);
 
 		// Managers of the fight.
 		CreateMonster cm = Obj("CreateMonster").AddComponent<CreateMonster>();
@@ -364,6 +375,12 @@ public static class Scenes
 		Sprite("LeaveBtn", brm.ColOutDialog.transform, "Leave", 100);
 
 		Lottery(cam, costumeAtlas);
+	}
+
+	/// <summary>The window's close button: the game's ExitBtn hides it.</summary>
+	static void CloseButton(string name, GameObject window)
+	{
+		Sprite(name, window.transform, "Close", 560, 300).gameObject.AddComponent<ExitBtn>().Obj = window;
 	}
 
 	static GameObject HpBar(string name)

@@ -83,6 +83,7 @@ public class BossRaidTests
 	{
 		Play p = Profile(s => { s.stage = 15; s.BossTicket = 100; s.Power = 100000; s.Jelly = 0; });
 		bool answerNo = false;
+		Func<bool> weaponDrop = () => Find("Item(Clone)") != null && Find("Item(Clone)").GetComponent<Item>().Weapone;
 		Func<Func<bool>, Func<bool>> raid = goal => () =>
 		{
 			if (GM.Weapondialog.activeSelf && answerNo) p.Do("call GameManager DialogNo");
@@ -90,7 +91,7 @@ public class BossRaidTests
 				p.Do("call BossRaid_1 BossEnter");
 			return goal();
 		};
-		p.Do("call BossRaidManager BossBtn", "wait 0.05").Until(raid(() => Find("Item(Clone)") != null), 600);
+		p.Do("call BossRaidManager BossBtn", "wait 0.05").Until(raid(weaponDrop), 600);
 		Item item = Find("Item(Clone)").GetComponent<Item>();
 		Assert.True(item.Weapone);
 		Assert.Equal(1, item.num);
@@ -103,7 +104,7 @@ public class BossRaidTests
 
 		ST.Weapon[1].upgrade = 4;
 		ST.Weapon[1].damage = 50;
-		p.Until(raid(() => Find("Item(Clone)") != null), 600).Do("wait 2.6");
+		p.Until(raid(weaponDrop), 600).Do("wait 2.6");
 		Assert.True(GM.Weapondialog.activeSelf);
 		Assert.Equal("녹슨 단검", Label("WeaponDialog/name"));
 		Assert.StartsWith("Level : 4\n공격력 : ", Label("WeaponDialog/before"));
@@ -116,9 +117,12 @@ public class BossRaidTests
 		Assert.False(Raids.IsBossRaid);
 
 		answerNo = true;
-		p.Until(raid(() => ST.Jelly > 0), 900);
-		Assert.True(SingleToneBase<MenuManager>.Instance.TextBox.activeSelf);
-		Assert.Equal(ST.Jelly + " ", Label("TextBoxLabel"));
+		GameObject box = SingleToneBase<MenuManager>.Instance.TextBox;
+		if (box.activeSelf) p.Do("click TextBoxCloseBtn");
+		int jelly = 0;
+		p.Until(raid(() => { if (!box.activeSelf) jelly = ST.Jelly; return box.activeSelf; }), 900);
+		Assert.Equal(ST.Jelly - jelly + " ", Label("TextBoxLabel"));
+		Assert.InRange(ST.Jelly - jelly, 1, 5);
 		Assert.Equal(damage, ST.Weapon[1].damage);
 		NoErrors();
 	}

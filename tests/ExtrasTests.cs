@@ -98,6 +98,8 @@ public class ExtrasTests
 		Assert.InRange(ST.Jelly, 5, 100);
 		Assert.True(SingleToneBase<MenuManager>.Instance.TextBox.activeSelf);
 		Assert.Equal(ST.Jelly.ToString(), Text("TextBoxLabel"));
+		p.Do("click TextBoxCloseBtn");
+		Assert.False(SingleToneBase<MenuManager>.Instance.TextBox.activeSelf);
 		Assert.InRange(ST.AdsTime1, 898, 900);
 		p.Do("wait 2");
 		Assert.InRange(ST.AdsTime1, 896, 898);
@@ -173,6 +175,8 @@ public class ExtrasTests
 		string screen = p.Show();
 		Assert.Contains("shown: Leaderboards: YOUR_LEADERBOARD_ID 42, LEADERBOARD_ID_BEST_STAGE 2", screen);
 		Assert.Contains("shown: OpenURL https://studio-page.example/", screen);
+		p.Do("click MenuCloseBtn");
+		Assert.False(GM.MenuDialog.activeSelf);
 		NoErrors();
 	}
 

@@ -27,6 +27,9 @@ public class FightTests
 		Assert.Equal(3, ST.Coin);
 		GameObject coin = Find("Coin");
 		Assert.NotNull(coin);
+		Transform flying = coin.transform.GetChild(0);
+		p.Until(() => flying == null, 1.5f);
+		Assert.True(coin != null);
 		Assert.True(Find("Forest1(Clone)") != null || Find("Forest2(Clone)") != null);
 		float ground = GM.Player.transform.parent.FindChild("Ground").position.x;
 		p.Do("wait 1");

@@ -74,6 +74,8 @@ public class TitleAndSaveTests
 		p.Do("call MenuManager HelpLeftBtn");
 		Assert.Equal("11", help.spriteName);
 		Assert.True(Find("HelpRightBtn").activeSelf);
+		p.Do("click HelpCloseBtn");
+		Assert.False(Find("HelpWindow").activeSelf);
 		NoErrors();
 	}
 
@@ -149,6 +151,7 @@ public class TitleAndSaveTests
 		Assert.False(Find("BackBtn").activeSelf);
 		Assert.True(Find("ExitGameBtn").activeSelf);
 		Assert.True(Find("CancelBtn").activeSelf);
+		Assert.False(Find("CloseBtn").activeSelf);
 		p.Do("click CancelBtn");
 		Assert.False(dialogs.activeSelf);
 		foreach (string b in new[] { "BackBtn", "ExitGameBtn", "CancelBtn", "CloseBtn" }) Assert.False(Find(b).activeSelf);
