@@ -14,10 +14,12 @@ public class ClickAdsColony : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Delegates to the scene's Vungle manager, which checks availability and pays the reward.
+	/// While AdsTime2 is 0, delegates to the scene's Vungle manager, which checks availability and
+	/// pays the reward.
 	/// </summary>
 	void OnClick()
 	{
-		VungleSupportMgr.GetInstance.ShowVideoVangle();
+		if(SingleToneBase<GameManager>.Instance.player_ST.AdsTime2 == 0)
+			VungleSupportMgr.GetInstance.ShowVideoVangle();
 	}
 }

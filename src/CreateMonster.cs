@@ -224,7 +224,8 @@ public class CreateMonster : SingleToneBase<CreateMonster> {
 						hp = (int)(1000f * (SingleToneBase<GameManager>.Instance.player_ST.stage * 0.001f * SingleToneBase<GameManager>.Instance.player_ST.stage) * value * (15 + SingleToneBase<GameManager>.Instance.player_ST.stage%100));
 					}
 					else if(SingleToneBase<GameManager>.Instance.player_ST.stage%20 == 0)
-						hp *= 16;
+						// The queued boss slot's HP below, times 16.
+						hp = (int)(1000f * (SingleToneBase<GameManager>.Instance.player_ST.stage *0.001f * SingleToneBase<GameManager>.Instance.player_ST.stage) * value * (SingleToneBase<GameManager>.Instance.player_ST.stage >= 101 ? 1+SingleToneBase<GameManager>.Instance.player_ST.stage/40 * 0.2f : 1f)) * 16;
 					mState.Hp = hp;
 					mState.Boss = true;
 				}

@@ -466,7 +466,7 @@ public class PassiveList : MonoBehaviour
                         SingleToneBase<GameManager>.Instance.player_ST.Skull -= _Skull;
                     }
                     SingleToneBase<GameManager>.Instance.player_ST.CriticalPersentLevel += 1;
-                    SingleToneBase<GameManager>.Instance.player_ST.CriticalPersent = SingleToneBase<GameManager>.Instance.player_ST.CriticalPersentLevel;
+                    SingleToneBase<GameManager>.Instance.player_ST.CriticalPersent += 1;
 
                     float rate = SingleToneBase<GameManager>.Instance.player_ST.CriticalPersentLevel * 0.2f + 1;
                     _Skull += (int)rate * 200;

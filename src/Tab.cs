@@ -87,7 +87,7 @@ public class Tab : MonoBehaviour
                     SingleToneBase<Coin_Jelly>.Instance.Btn[0].spriteName = "Skull_on";
                 }
             }
-            else if (index == 3)
+            else if (index == 4)
             {
                 if (SingleToneBase<Coin_Jelly>.Instance.Jelly)
                 {

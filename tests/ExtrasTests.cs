@@ -113,6 +113,8 @@ public class ExtrasTests
 		p.Do("click VungleAdsBtn", "wait 0.05");
 		Assert.True(ST.Jelly > jelly || ST.Coin > coin || ST.LotteryTicket > tickets);
 		Assert.InRange(ST.AdsTime2, 898, 900);
+		p.Do("wait 2", "click VungleAdsBtn", "wait 0.05");
+		Assert.InRange(ST.AdsTime2, 896, 898);
 		int left = ST.AdsTime1;
 		GM.Save();
 		Continue(p.Prefs).Do("wait 2");

@@ -72,6 +72,11 @@ public class FightTests
 		Assert.Equal(4, ST.Skull);
 		Assert.Equal(3, ST.Jelly);
 		Assert.False(GM.BossHpBar.activeSelf);
+
+		Profile(s => { s.stage = 20; s.MonsterNum = 1; });
+		Assert.True(Target.Boss);
+		Assert.Equal(400 * 16, Target.FullHp);
+		Assert.Equal(400 * 16, Target.Hp);
 		NoErrors();
 	}
 

@@ -91,9 +91,12 @@ public class ShopTests
 		Assert.Equal("Lv 1", Row("Passive_1", "Level"));
 		Assert.Equal("파워,무기 1% 증가", Row("Passive_1", "Explain"));
 		Assert.Equal("50", Row("Passive_1", "Skull"));
+		p.Do("call Passive_3 UpBtn");
+		Assert.Equal(950, ST.Skull);
+		Assert.Equal(11, ST.CriticalPersent);
 		float speed = ST.AttackSpeed;
 		p.Do("call Passive_4 UpBtn", "wait 0.05");
-		Assert.Equal(825, ST.Skull);
+		Assert.Equal(800, ST.Skull);
 		Assert.Equal(speed * 1.3f, ST.AttackSpeed, 4);
 		Assert.Equal("300", Row("Passive_4", "Skull"));
 		p.Do("click JellyBtn", "wait 0.05");
@@ -230,7 +233,8 @@ public class ShopTests
 		Assert.False(Find("PassivePage").activeSelf);
 		Assert.False(Find("CoinBtn").activeSelf);
 		Assert.False(Find("JellyBtn").activeSelf);
-		p.Do("click Tab_4");
+		p.Do("click Tab_1", "click Tab_4");
+		Assert.Equal("Skull_on", Find("CoinBtn").GetComponent<UISprite>().spriteName);
 		Assert.Equal(1500, Find("CostumePage").transform.localPosition.y);
 		Assert.True(Find("CostumePage").activeSelf);
 		Assert.True(Find("CoinBtn").activeSelf);
