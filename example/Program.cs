@@ -13,10 +13,11 @@ public sealed class StartProgram
 	readonly TextWriter output;
 	int shown, errors;
 
-	public StartProgram(TextWriter output, string prefsFile)
+	public StartProgram(TextWriter output, string prefsFile, string cloudFile)
 	{
 		this.output = output;
 		PlayerPrefs.FilePath = prefsFile;
+		GooglePlaySavedGames.FilePath = cloudFile;
 		Engine.SceneBuilder = Scenes.Build;
 		// Project settings: script execution order.
 		Engine.ExecutionOrder["Database_Mgr"] = -200;
@@ -26,7 +27,7 @@ public sealed class StartProgram
 
 	public static int Main(string[] args)
 	{
-		StartProgram program = new StartProgram(Console.Out, args.Length > 0 ? args[0] : "PlayerPrefs.json");
+		StartProgram program = new StartProgram(Console.Out, args.Length > 0 ? args[0] : "PlayerPrefs.json", args.Length > 1 ? args[1] : "Cloud.json");
 		string line;
 		while ((line = Console.ReadLine()) != null && program.Execute(line)) { }
 		program.Stop();

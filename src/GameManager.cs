@@ -254,6 +254,7 @@ public class GameManager : SingleToneBase<GameManager>
 		if (player_ST.stage % 100 != 0)
 			StartSound(0);
 		SA_Singleton<GooglePlayManager>.Instance.LoadLeaderBoards();
+		SA_Singleton<GooglePlaySavedGames>.Instance.LoadGame(data => playerCloud = data);
 		StartCoroutine ("TouchDeley");
 	}
 
@@ -901,6 +902,7 @@ public class GameManager : SingleToneBase<GameManager>
 		PlayerPrefs.SetString("player", System.Convert.ToBase64String(ms.GetBuffer()));
 		PlayerPrefs.SetInt("save", 1);
 		PlayerPrefs.Save();
+		SA_Singleton<GooglePlaySavedGames>.Instance.SaveGame(PlayerPrefs.GetString("player"));
 	}
 
 	public void WebPage()

@@ -1,10 +1,13 @@
-// Stand-ins for the services that cannot be had here: Unity Ads, Vungle, Google Play billing and
-// games, and Android dialogs. Plain: ads are ready once initialised and report the video watched to
-// its end; billing answers unpaid; what they would show on the device is shown by the start program.
-// Answers come on the next frame, as the Java side answers.
+// Stand-ins for the services that cannot be had here: Unity Ads, Vungle, Google Play billing, games
+// and saved games, and Android dialogs. Plain: ads are ready once initialised and report the video
+// watched to its end; billing answers unpaid; the saved game is kept in a file here; what they would
+// show on the device is shown by the start program. Answers come on the next frame, as the Java side
+// answers.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Text.Json;
 using UnityEngine;
 
 namespace UnityEngine
@@ -187,5 +190,21 @@ public class GooglePlayManager
 	public void ShowLeaderBoardsUI()
 	{
 		Engine.Show("Leaderboards: " + (scores.Count == 0 ? "no scores" : string.Join(", ", scores.Select(s => s.Key + " " + s.Value))));
+	}
+}
+
+/// <summary>Saved-games stand-in: one saved game, a string, kept in a file on this machine, so that
+/// two prefs files (two phones) can share one cloud.</summary>
+public class GooglePlaySavedGames
+{
+	/// <summary>Where the saved game is kept; the start program and tests choose it.</summary>
+	public static string FilePath = "Cloud.json";
+
+	public void SaveGame(string data) { File.WriteAllText(FilePath, JsonSerializer.Serialize(data)); }
+
+	/// <summary>Answers on the next frame with the saved game, or "" where none was saved.</summary>
+	public void LoadGame(Action<string> loaded)
+	{
+		Engine.Post(() => loaded(File.Exists(FilePath) ? JsonSerializer.Deserialize<string>(File.ReadAllText(FilePath)) : ""));
 	}
 }

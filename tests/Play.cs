@@ -9,24 +9,25 @@ using Xunit;
 public sealed class Play
 {
 	public readonly StringWriter Out = new StringWriter();
-	public readonly string Prefs;
+	public readonly string Prefs, Cloud;
 	readonly StartProgram program;
 
 	/// <summary>The play started last.</summary>
 	public static Play Last;
 
-	public Play(string prefs = null)
+	public Play(string prefs = null, string cloud = null)
 	{
 		Last = this;
 		UnityEngine.Random.InitState(7);
 		Prefs = prefs ?? Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".json");
-		program = new StartProgram(Out, Prefs);
+		Cloud = cloud ?? Path.Combine(Path.GetTempPath(), "cloud-" + Guid.NewGuid().ToString("N") + ".json");
+		program = new StartProgram(Out, Prefs, Cloud);
 	}
 
 	/// <summary>A new game, through the title and the twelve comic pages into InGame.</summary>
-	public static Play NewGame()
+	public static Play NewGame(string cloud = null)
 	{
-		Play p = new Play().Do("wait 7.5");
+		Play p = new Play(null, cloud).Do("wait 7.5");
 		for (int i = 0; i < 12; i++) p.Do("call StartManager RightBtn");
 		return p.Do("wait 0.1");
 	}

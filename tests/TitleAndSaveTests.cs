@@ -115,6 +115,29 @@ public class TitleAndSaveTests
 	}
 
 	[Fact]
+	public void CloudLoadOnAnotherPhoneBringsBackTheSavedGame()
+	{
+		Play a = NewGame().Do("wait 25");
+		ST.Weapon.Add(new Weapons { num = 4, damage = 120, startDamage = 100 });
+		a.Do("call GameManager Exitbtn");
+		int stage = ST.stage, coin = ST.Coin;
+		Assert.True(stage >= 2);
+
+		Play b = NewGame(a.Cloud).Do("wait 2");
+		Assert.Equal(1, ST.stage);
+		b.Do("call GameManager MenuOpen", "click CloudLoadBtn", "wait 0.1");
+		Assert.Equal("InGame", Engine.LoadedScene);
+		Assert.Equal(stage, ST.stage);
+		Assert.Equal(coin, ST.Coin);
+		Assert.Equal(120, ST.Weapon[1].damage);
+		b.Do("wait 2");
+		Continue(b.Prefs);
+		Assert.Equal(stage, ST.stage);
+		Assert.Equal(120, ST.Weapon[1].damage);
+		NoErrors();
+	}
+
+	[Fact]
 	public void SaveTakenWithNoMonsterLeftResumesOnTheNextStage()
 	{
 		NewGame().Do("wait 3");
