@@ -1,7 +1,6 @@
 // The start program's scenes: what Unity would load from the scene files Splash, Title and InGame,
-// built in code. Art and sound are blank placeholders named after their
-// sprite or clip. NGUI's root scales the UI so the screen's height is 2 world units: positions below
-// are in pixels.
+// built in code. Art and sound are blank placeholders named after their sprite or clip. NGUI's root
+// scales the UI so the screen's height is 2 world units: positions below are in pixels.
 using System;
 using System.Collections.Generic;
 using System.IO;
