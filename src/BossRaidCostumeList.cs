@@ -23,9 +23,8 @@ public class BossRaidCostumeList : MonoBehaviour {
 		Ticket.text = SingleToneBase<GameManager>.Instance.player_ST.BossTicket.ToString();
 	}
 	public void BossEnter(){
-		// Enter stays true in this class, so entry depends only on IsBossRaid; callers must ensure
-		// BossTicket is above zero.
-		if( Enter ){
+		// Enter stays true in this class, so entry also needs a boss ticket and no running raid.
+		if( Enter && SingleToneBase<GameManager>.Instance.player_ST.BossTicket > 0 ){
 			if( !SingleToneBase<BossRaidManager>.Instance.IsBossRaid ){
 				// IsBossRaid is set at once, so any later BossEnter call is refused until the flag
 				// is cleared.

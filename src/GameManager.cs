@@ -545,7 +545,9 @@ public class GameManager : SingleToneBase<GameManager>
 		
 
 		// Costume prompts outside a boss fight close themselves after 60 seconds through
-		// TimeCount; boss prompts clear the timer label and wait for a choice.
+		// TimeCount, whose earlier countdown stops here; boss prompts clear the timer label and
+		// wait for a choice.
+		StopCoroutine("TimeCount");
 		if (!BossCostume)
 		{
 			DialogCount = 60;
@@ -867,7 +869,7 @@ public class GameManager : SingleToneBase<GameManager>
 		ItemMananger.Instance.WeaponReset();
 
 		Player = PlayerEvolution[0];
-		PlayerEvolution[0].GetComponent<Player>().Level0_5_body.transform.position = new Vector3
+		PlayerEvolution[0].GetComponent<Player>().Level0_5_body.transform.localPosition = new Vector3
 		(PlayerEvolution[0].transform.position.x, 0, 0);
 		player_ST.Level = 0;
 		check();

@@ -522,12 +522,12 @@ public class ItemMananger : SingleToneBase<ItemMananger>
                 // here, so a slot that showed worn earlier keeps whatever state OnWear last set.
                 if (SingleToneBase<GameManager>.Instance.player_ST.Cap_bag[i].wear)
                 {
-                    // At Level 14 a worn costume is taken off both in the UI and in the bag. That
-                    // changes what CostumeCheck will total afterwards.
+                    // At Level 14 a worn costume is worn again through OnWear(false), which also
+                    // marks it in the bag, so CostumeCheck keeps its bonus.
                     if (SingleToneBase<GameManager>.Instance.player_ST.Level == 14)
                     {
                         CapBag[i].GetComponent<CostumeList>().OnWear(false);
-                        SingleToneBase<GameManager>.Instance.player_ST.Cap_bag[i].wear = false;
+                        SingleToneBase<GameManager>.Instance.player_ST.Cap_bag[i].wear = true;
                     }
                     else
                         CapBag[i].GetComponent<CostumeList>().OnWear(true);
@@ -548,7 +548,7 @@ public class ItemMananger : SingleToneBase<ItemMananger>
                     if (SingleToneBase<GameManager>.Instance.player_ST.Level == 14)
                     {
                         DressBag[i].GetComponent<CostumeList>().OnWear(false);
-                        SingleToneBase<GameManager>.Instance.player_ST.Dress_bag[i].wear = false;
+                        SingleToneBase<GameManager>.Instance.player_ST.Dress_bag[i].wear = true;
                     }
                     else
                         DressBag[i].GetComponent<CostumeList>().OnWear(true);
@@ -569,7 +569,7 @@ public class ItemMananger : SingleToneBase<ItemMananger>
                     if (SingleToneBase<GameManager>.Instance.player_ST.Level == 14)
                     {
                         Accessory1Bag[i].GetComponent<CostumeList>().OnWear(false);
-                        SingleToneBase<GameManager>.Instance.player_ST.Accessory1_bag[i].wear = false;
+                        SingleToneBase<GameManager>.Instance.player_ST.Accessory1_bag[i].wear = true;
                     }
                     else
                         Accessory1Bag[i].GetComponent<CostumeList>().OnWear(true);
@@ -590,7 +590,7 @@ public class ItemMananger : SingleToneBase<ItemMananger>
                     if (SingleToneBase<GameManager>.Instance.player_ST.Level == 14)
                     {
                         Accessory2Bag[i].GetComponent<CostumeList>().OnWear(false);
-                        SingleToneBase<GameManager>.Instance.player_ST.Accessory2_bag[i].wear = false;
+                        SingleToneBase<GameManager>.Instance.player_ST.Accessory2_bag[i].wear = true;
                     }
                     else
                         Accessory2Bag[i].GetComponent<CostumeList>().OnWear(true);
@@ -611,7 +611,7 @@ public class ItemMananger : SingleToneBase<ItemMananger>
                     if (SingleToneBase<GameManager>.Instance.player_ST.Level == 14)
                     {
                         Accessory3Bag[i].GetComponent<CostumeList>().OnWear(false);
-                        SingleToneBase<GameManager>.Instance.player_ST.Accessory3_bag[i].wear = false;
+                        SingleToneBase<GameManager>.Instance.player_ST.Accessory3_bag[i].wear = true;
                     }
                     else
                         Accessory3Bag[i].GetComponent<CostumeList>().OnWear(true);

@@ -21,13 +21,13 @@ public class JellyManager : SingleToneBase<JellyManager>
     }
 
     /// <summary>
-    /// Adds 1800 ticks, which is 30 minutes at one tick per second, and starts a countdown. Each
-    /// call starts another chain, and every running chain takes one from the same counter each
-    /// second.
+    /// Adds 1800 ticks, which is 30 minutes at one tick per second, and starts a countdown. A
+    /// chain still waiting out its last second is stopped first, so one chain counts down.
     /// </summary>
     public void OnBoosterSpeed()
     {
         SingleToneBase<GameManager>.Instance.player_ST.BoosterSpeed += 1800;
+        StopCoroutine("BoosterSpeed");
         StartCoroutine("BoosterSpeed");
     }
     /// <summary>
@@ -41,6 +41,7 @@ public class JellyManager : SingleToneBase<JellyManager>
     public void OnBoosterDamage()
     {
         SingleToneBase<GameManager>.Instance.player_ST.BoosterDamage += 1200;
+        StopCoroutine("BoosterDamage");
         StartCoroutine("BoosterDamage");
     }
     public void StartBoosterDamage()

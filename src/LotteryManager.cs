@@ -94,7 +94,7 @@ public class LotteryManager : SingleToneBase<LotteryManager> {
 			Effect.SetActive (false);
 			Exlabel.SetActive(true);
 		}
-		else if(SingleToneBase<GameManager>.Instance.player_ST.LotteryTicket > 0)
+		else if(SingleToneBase<GameManager>.Instance.player_ST.LotteryTicket > 0 || SingleToneBase<GameManager>.Instance.player_ST.LotteryNum != 0)
 		{
 			Effect.SetActive (false);
 			Exlabel.SetActive(true);
@@ -111,7 +111,7 @@ public class LotteryManager : SingleToneBase<LotteryManager> {
 				SingleToneBase<GameManager>.Instance.player_ST.LotteryTicket--;
 				ticket.text = "x " + SingleToneBase<GameManager>.Instance.player_ST.LotteryTicket.ToString();
 				// WinNum is 1 to 100 inclusive; the bands below split it as 34 coin, 35 jelly, 10
-				// coin, 10 jelly, 4 coin, 4 jelly, then 99 and 100 on their own.
+				// coin, 10 jelly, 4 coin, 5 jelly, then 99 and 100 on their own.
 				WinNum = Random.Range(1,101);
 				int costume = Random.Range(0,28);
 				// The draw and costume are saved before the card is revealed, so quitting
@@ -156,7 +156,7 @@ public class LotteryManager : SingleToneBase<LotteryManager> {
 
 				sprite.spriteName = image [2];
 			}
-			else if (WinNum >= 94 && WinNum < 98)
+			else if (WinNum >= 94 && WinNum < 99)
 			{
 				Jelly = Random.Range(130,170);
 

@@ -33,6 +33,7 @@ public class MenuManager : SingleToneBase<MenuManager> {
 		HelpPage = 1;
 		HelpSprite.spriteName = HelpPage.ToString();
 		HelpBtn [0].SetActive (false);
+		HelpBtn [1].SetActive (true);
 	}
 	
 	public void HelpRightBtn()

@@ -210,11 +210,11 @@ public class MonsterState : MonoBehaviour {
 						count++;
 					}
 					
-					// With one slot filled it always takes slot 1, even if only slot 2 is set.
+					// With one slot filled it takes that slot.
 					if(count == 1)
 					{
-						costume = SingleToneBase<Database_Mgr>.Instance.MonsterInfo[MonNum].dropcostume1;
-						rankup = SingleToneBase<Database_Mgr>.Instance.MonsterInfo[MonNum].dropcostumekind1;
+						costume = SingleToneBase<Database_Mgr>.Instance.MonsterInfo[MonNum].dropcostume1 != -1 ? SingleToneBase<Database_Mgr>.Instance.MonsterInfo[MonNum].dropcostume1 : SingleToneBase<Database_Mgr>.Instance.MonsterInfo[MonNum].dropcostume2;
+						rankup = SingleToneBase<Database_Mgr>.Instance.MonsterInfo[MonNum].dropcostume1 != -1 ? SingleToneBase<Database_Mgr>.Instance.MonsterInfo[MonNum].dropcostumekind1 : SingleToneBase<Database_Mgr>.Instance.MonsterInfo[MonNum].dropcostumekind2;
 						cos = true;
 					}
 					else if(count == 2)

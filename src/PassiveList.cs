@@ -40,10 +40,10 @@ public class PassiveList : MonoBehaviour
             _Skull = 25;
             for (int i = 0; i < SingleToneBase<GameManager>.Instance.player_ST.PowerPersentLevel; i++)
             {
-                // The cast applies to rate alone, so each step is a whole multiple of 25. Every
-                // step uses the final level. At level 30, rate 2.5 becomes 2, so the price is 25 +
-                // 30·50 = 1525.
-                float rate = SingleToneBase<GameManager>.Instance.player_ST.PowerPersentLevel * 0.05f + 1;
+                // The cast applies to rate alone, so each step is a whole multiple of 25. Each step
+                // uses the level it reached, as UpBtn does. At level 30 the price is 25 + 19·25 +
+                // 11·50 = 1050.
+                float rate = (i + 1) * 0.05f + 1;
                 _Skull += (int)rate * 25;
             }
         }
@@ -52,7 +52,7 @@ public class PassiveList : MonoBehaviour
             _Skull = 25;
             for (int i = 0; i < (int)SingleToneBase<GameManager>.Instance.player_ST.CriticalDamageLevel; i++)
             {
-                float rate = SingleToneBase<GameManager>.Instance.player_ST.CriticalDamageLevel * 0.2f + 1;
+                float rate = (i + 1) * 0.2f + 1;
                 _Skull += (int)rate * 200;
             }
         }
@@ -61,7 +61,7 @@ public class PassiveList : MonoBehaviour
             _Skull = 25;
             for (int i = 0; i < (int)SingleToneBase<GameManager>.Instance.player_ST.CriticalPersentLevel; i++)
             {
-                float rate = SingleToneBase<GameManager>.Instance.player_ST.CriticalPersentLevel * 0.2f + 1;
+                float rate = (i + 1) * 0.2f + 1;
                 _Skull += (int)rate * 200;
             }
         }
@@ -79,7 +79,7 @@ public class PassiveList : MonoBehaviour
             _Skull = 1000;
             for (int i = 0; i < (int)SingleToneBase<GameManager>.Instance.player_ST.WeaponUpgradeUpLevel; i++)
             {
-                float rate = SingleToneBase<GameManager>.Instance.player_ST.WeaponUpgradeUpLevel * 0.2f + 1;
+                float rate = (i + 1) * 0.2f + 1;
                 _Skull += (int)rate * 1000;
             }
         }
@@ -88,7 +88,7 @@ public class PassiveList : MonoBehaviour
             _Skull = 25;
             for (int i = 0; i < (int)SingleToneBase<GameManager>.Instance.player_ST.WeaponUpgradeCostUpLevel; i++)
             {
-                float rate = SingleToneBase<GameManager>.Instance.player_ST.WeaponUpgradeCostUpLevel * 0.2f + 1;
+                float rate = (i + 1) * 0.2f + 1;
                 _Skull += (int)rate * 150;
             }
         }
@@ -97,9 +97,9 @@ public class PassiveList : MonoBehaviour
             _Skull = 5;
             for (int i = 0; i < (int)SingleToneBase<GameManager>.Instance.player_ST.CoinPersentLevel; i++)
             {
-                // (int)rate stays 1 while the level is under 100, so in that range the price grows
+                // (int)rate stays 1 for the steps under level 100, so in that range the price grows
                 // by one skull per level.
-                float rate = SingleToneBase<GameManager>.Instance.player_ST.CoinPersentLevel * 0.01f + 1;
+                float rate = (i + 1) * 0.01f + 1;
                 _Skull += (int)rate;
             }
         }
@@ -108,8 +108,8 @@ public class PassiveList : MonoBehaviour
             _Skull = 5;
             for (int i = 0; i < (int)SingleToneBase<GameManager>.Instance.player_ST.MonsterCoinPersentLevel; i++)
             {
-                // Same growth as entry 7: one skull per level while the level is under 100.
-                float rate = SingleToneBase<GameManager>.Instance.player_ST.MonsterCoinPersentLevel * 0.01f;
+                // Same growth as entry 7: one skull per level for the steps under level 100.
+                float rate = (i + 1) * 0.01f;
                 _Skull += (int)rate + 1;
             }
         }
@@ -118,9 +118,9 @@ public class PassiveList : MonoBehaviour
             _Skull = 250;
             for (int i = 0; i < (int)SingleToneBase<GameManager>.Instance.player_ST.SkullPersentLevel; i++)
             {
-                // Each step adds 250·L, where L is the final level, so level L costs 250 + 250·L².
-                // Level 3 costs 250 + 2250 = 2500.
-                _Skull += 250 * (int)SingleToneBase<GameManager>.Instance.player_ST.SkullPersentLevel;
+                // Each step adds 250 times the level it reached, as UpBtn does. Level 3 costs 250
+                // + 250·(1+2+3) = 1750.
+                _Skull += 250 * (i + 1);
 
             }
         }
@@ -392,7 +392,7 @@ public class PassiveList : MonoBehaviour
     {
         if (_Index == 0)
         {
-            if (SingleToneBase<GameManager>.Instance.player_ST.stage > 100)
+            if (SingleToneBase<GameManager>.Instance.player_ST.stage >= 100)
             {
                 // Same payout formula as the label in Update. It is computed before Reincarnation
                 // is called, so it uses the stage reached.
@@ -494,7 +494,7 @@ public class PassiveList : MonoBehaviour
             }
             else if (_Index == 5)
             {
-                if (SingleToneBase<GameManager>.Instance.player_ST.WeaponUpgradeUpLevel < 30)
+                if (SingleToneBase<GameManager>.Instance.player_ST.WeaponUpgradeUpLevel < 10)
                 {
                     if (SingleToneBase<Coin_Jelly>.Instance.Jelly)
                     {

@@ -136,14 +136,14 @@ public class Pet : MonoBehaviour {
 				{
 					ran =1;
 				}
-				// Truncation can give 0 on low Hp, so it is raised to 1; bosses then take half,
-				// which can round back to 0.
+				// Truncation can give 0 on low Hp, so it is raised to 1; bosses then take half of
+				// anything above 1.
 				int damage = (int)(monster.Hp*ran * 0.01f);
 				if(damage ==0)
 				{
 					damage =1;
 				}
-				if(monster.Boss || monster.BossRaid)
+				if((monster.Boss || monster.BossRaid) && damage > 1)
 				{
 					damage = (int)(damage * 0.5f);
 				}

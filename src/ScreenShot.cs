@@ -35,8 +35,8 @@ public class ScreenShot : SingleToneBase<ScreenShot> {
 		yield return 0;
 		
 		byte[] bytes = screenShot.EncodeToPNG();
-		// A relative path resolves against the process working directory, and each capture
-		// overwrites the file.
-		File.WriteAllBytes( "capture.png", bytes );
+		Destroy( screenShot );
+		// Written to the app's data folder; each capture overwrites the file.
+		File.WriteAllBytes( Application.persistentDataPath + "/capture.png", bytes );
 	}
 }

@@ -21,9 +21,7 @@ public class SingleToneBase<T> : MonoBehaviour where T : MonoBehaviour
 			{
 				GameObject obj = new GameObject();
 				obj.name = typeof(T).ToString();
-				// GetComponent on a fresh GameObject finds nothing, so this fallback leaves
-				// instance null.
-				instance = obj.GetComponent<T>();
+				instance = obj.AddComponent<T>();
 				DontDestroyOnLoad(obj);
 			}
 			

@@ -17,6 +17,7 @@ public class Talk : MonoBehaviour {
 	public void OnTalk() {
 		// Calling again restarts from the first line.
 		count = 0;
+		StopCoroutine( "talk" );
 		StartCoroutine( "talk" );
 	}
 	/// <summary>

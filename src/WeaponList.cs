@@ -185,7 +185,7 @@ public class WeaponList : MonoBehaviour
             {
                 // Random.Range with ints excludes the upper bound, so DD runs from 1 to 100.
                 int DD = Random.Range(1, 101);
-                if (_UpgradeProbability + SingleToneBase<GameManager>.Instance.player_ST.WeaponUpgradeUp >= DD || SingleToneBase<Coin_Jelly>.Instance.Jelly)
+                if (_UpgradeProbability >= DD || SingleToneBase<Coin_Jelly>.Instance.Jelly)
                 {
                     SingleToneBase<GameManager>.Instance.player_ST.Weapon[_index].upgrade += 1;
                     SingleToneBase<GameManager>.Instance.player_ST.Weapon[_index].damage += SingleToneBase<Database_Mgr>.Instance.WeaponInfo[SingleToneBase<GameManager>.Instance.player_ST.Weapon[_index].num].UpgradePoint;

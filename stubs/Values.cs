@@ -138,6 +138,8 @@ namespace UnityEngine
 	{
 		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
 		public static bool runInBackground { get; set; }
+		/// <summary>The app's data folder: here the working folder.</summary>
+		public static string persistentDataPath { get { return System.IO.Directory.GetCurrentDirectory(); } }
 		public static void LoadLevel(string name) { Engine.RequestLoad(name, null); }
 		public static AsyncOperation LoadLevelAsync(string name)
 		{

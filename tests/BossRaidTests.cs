@@ -75,6 +75,11 @@ public class BossRaidTests
 		p.Do("wait 2", "call BossRaidManager BossBtn", "call BossRaidManager ColOutbtn");
 		Assert.False(Raids.IsBossRaid);
 		Assert.False(Raids.ColOutDialog.activeSelf);
+
+		ST.BossTicket = 0;
+		p.Until(() => !Hero.Startwalk, 4).Do("call CostumeBoss_1 BossEnter");
+		Assert.Equal(0, ST.BossTicket);
+		Assert.False(Raids.IsBossRaid);
 		NoErrors();
 	}
 

@@ -60,6 +60,9 @@ public class CostumeTests
 		Assert.Equal(value == 0 || hidden == 0 ? "-" : SingleToneBase<ItemMananger>.Instance.HiddenText(hidden) + "\n+" + value, Text("CostumeDialog/after"));
 		p.Do("wait 1.5");
 		Assert.Equal("58", Text("CostumeDialog/Time"));
+		GM.CostumeDialog(true, num, hidden, "", "", value, num % 5 + 1);
+		p.Do("wait 2.5");
+		Assert.Equal("57", Text("CostumeDialog/Time"));
 		p.Do("call GameManager CostumeDialogOk");
 		Assert.False(GM.Costumedialog.activeSelf);
 		Costumes owned = Bag(num % 5 + 1).First(c => c.num == num);
@@ -116,7 +119,7 @@ public class CostumeTests
 		Assert.True(Hero.Costumes1[5].activeSelf);
 
 		Profile(s => { s.Level = 14; s.Cap_bag.Add(new Costumes { num = 5, kind = 1, hidden = 2, value = 4, wear = true }); });
-		Assert.False(ST.Cap_bag[0].wear);
+		Assert.True(ST.Cap_bag[0].wear);
 		NoErrors();
 	}
 

@@ -84,6 +84,13 @@ public class ExtrasTests
 		string first = card.spriteName;
 		p.Do("wait 4.6");
 		Assert.NotEqual(first, card.spriteName);
+
+		p = Profile(s => { s.LotteryTicket = 0; s.LotteryNum = 98; s.Jelly = 0; });
+		p.Do("call LotteryManager OpenLottery");
+		Assert.True(Lot.LotteryOpen);
+		Scratch(p);
+		Assert.True(ST.Jelly > 0);
+		Assert.Equal(ST.Jelly.ToString(), Text("LotteryWindow/Result"));
 		NoErrors();
 	}
 

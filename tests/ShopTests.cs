@@ -57,6 +57,20 @@ public class ShopTests
 		Assert.True(Find("Weapon_1").transform.FindChild("Mount").gameObject.activeSelf);
 		Assert.False(Find("Weapon_0").transform.FindChild("Mount").gameObject.activeSelf);
 		Assert.True(GM.MenuCostume[2].activeSelf);
+
+		ST.WeaponUpgradeUp = 30;
+		int failed = 0;
+		ST.Weapon[0].upgrade = 9;
+		p.Do("click CoinBtn", "wait 0.05");
+		Assert.Equal("강화확률 : 80%", Row("Weapon_0", "UpgradeProbability"));
+		for (int i = 0; i < 30; i++)
+		{
+			ST.Weapon[0].upgrade = 9;
+			ST.Coin = 1000000;
+			p.Do("wait 0.05", "call Weapon_0 UpBtn");
+			if (ST.Weapon[0].upgrade == 9) failed++;
+		}
+		Assert.True(failed > 0);
 		NoErrors();
 	}
 
@@ -124,6 +138,30 @@ public class ShopTests
 		Assert.True(GM.PlayerEvolution[0].activeSelf);
 		p.Do("wait 0.05");
 		Assert.Equal("List_off", Sprite("Passive_0", "Btn"));
+		ST.stage = 100;
+		p.Do("wait 0.05");
+		Assert.Equal("List_on", Sprite("Passive_0", "Btn"));
+		p.Do("call Passive_0 UpBtn");
+		Assert.Equal(1, ST.stage);
+		NoErrors();
+	}
+
+	[Fact]
+	public void PassivePricesAfterALoadAreThoseThePurchasesReached()
+	{
+		Play p = Profile(s => { s.Skull = 100000000; });
+		p.Do("click Tab_2", "wait 0.05");
+		int[] buys = { 0, 30, 5, 5, 3, 12, 5, 150, 150, 3 };
+		for (int i = 1; i < buys.Length; i++)
+			for (int n = 0; n < buys[i]; n++) p.Do("call Passive_" + i + " UpBtn");
+		Assert.Equal(10, ST.WeaponUpgradeUpLevel);
+		Assert.Equal("완료", Row("Passive_5", "Skull"));
+		string[] prices = new string[buys.Length];
+		for (int i = 1; i < buys.Length; i++) prices[i] = Row("Passive_" + i, "Skull");
+		GM.Save();
+
+		Continue(p.Prefs).Do("click Tab_2", "wait 0.05");
+		for (int i = 1; i < buys.Length; i++) Assert.Equal(prices[i], Row("Passive_" + i, "Skull"));
 		NoErrors();
 	}
 

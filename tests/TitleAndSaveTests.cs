@@ -76,6 +76,11 @@ public class TitleAndSaveTests
 		Assert.True(Find("HelpRightBtn").activeSelf);
 		p.Do("click HelpCloseBtn");
 		Assert.False(Find("HelpWindow").activeSelf);
+		p.Do("call MenuManager OpenHelpWindow");
+		for (int i = 0; i < 11; i++) p.Do("call MenuManager HelpRightBtn");
+		p.Do("click HelpCloseBtn", "call MenuManager OpenHelpWindow");
+		Assert.Equal("1", help.spriteName);
+		Assert.True(Find("HelpRightBtn").activeSelf);
 		NoErrors();
 	}
 
