@@ -23,9 +23,10 @@ public class BossRaidCostumeList : MonoBehaviour {
 		Ticket.text = SingleToneBase<GameManager>.Instance.player_ST.BossTicket.ToString();
 	}
 	public void BossEnter(){
-		// Enter stays true in this class, so entry also needs a boss ticket and no running raid.
+		// Enter stays true in this class, so entry also needs a boss ticket, no running raid and,
+		// as in BossRaidList, no PoewrBtn_block.
 		if( Enter && SingleToneBase<GameManager>.Instance.player_ST.BossTicket > 0 ){
-			if( !SingleToneBase<BossRaidManager>.Instance.IsBossRaid ){
+			if( !SingleToneBase<BossRaidManager>.Instance.IsBossRaid && !SingleToneBase<GameManager>.Instance.PoewrBtn_block ){
 				// IsBossRaid is set at once, so any later BossEnter call is refused until the flag
 				// is cleared.
 				SingleToneBase<GameManager>.Instance.player_ST.BossTicket--;

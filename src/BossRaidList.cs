@@ -52,8 +52,7 @@ public class BossRaidList : MonoBehaviour {
 	}
 	public void BossEnter(){
 		if( Enter ){
-			// Entry is also refused while PoewrBtn_block is set, which the costume list does not
-			// check.
+			// Entry is also refused while PoewrBtn_block is set, as in the costume list.
 			if( !SingleToneBase<BossRaidManager>.Instance.IsBossRaid && !SingleToneBase<GameManager>.Instance.PoewrBtn_block ){
 				SingleToneBase<GameManager>.Instance.BossHpBar.SetActive( false );
 				// Enter is true only if BossTicket was above zero at the last Update, so this does

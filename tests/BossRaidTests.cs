@@ -68,7 +68,7 @@ public class BossRaidTests
 		Assert.True(GM.MoneyState.activeSelf);
 		Assert.True(Hero.Endwalk || Hero.Startwalk);
 
-		p.Until(() => !Hero.Startwalk, 4).Do("call CostumeBoss_1 BossEnter");
+		p.Until(() => !GM.PoewrBtn_block, 8).Do("call CostumeBoss_1 BossEnter");
 		Assert.Equal(tickets - 2, ST.BossTicket);
 		Assert.True(Raids.IsBossRaid);
 		Assert.Equal(1, GM.Monster.GetComponent<MonsterState>().Num);
@@ -77,9 +77,14 @@ public class BossRaidTests
 		Assert.False(Raids.ColOutDialog.activeSelf);
 
 		ST.BossTicket = 0;
-		p.Until(() => !Hero.Startwalk, 4).Do("call CostumeBoss_1 BossEnter");
+		p.Until(() => !GM.PoewrBtn_block, 8).Do("call CostumeBoss_1 BossEnter");
 		Assert.Equal(0, ST.BossTicket);
 		Assert.False(Raids.IsBossRaid);
+
+		p = Profile(s => { s.stage = 15; s.BossTicket = 3; s.Power = 100000; s.MoveSpeed = 6; });
+		p.Until(() => Hero.Endwalk, 120).Do("call BossRaidManager BossBtn", "wait 0.05", "call CostumeBoss_1 BossEnter");
+		Assert.False(Raids.IsBossRaid);
+		p.Until(() => ST.stage == 16, 10);
 		NoErrors();
 	}
 
