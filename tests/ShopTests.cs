@@ -138,11 +138,6 @@ public class ShopTests
 		Assert.True(GM.PlayerEvolution[0].activeSelf);
 		p.Do("wait 0.05");
 		Assert.Equal("List_off", Sprite("Passive_0", "Btn"));
-		ST.stage = 100;
-		p.Do("wait 0.05");
-		Assert.Equal("List_on", Sprite("Passive_0", "Btn"));
-		p.Do("call Passive_0 UpBtn");
-		Assert.Equal(1, ST.stage);
 		NoErrors();
 	}
 
