@@ -50,7 +50,7 @@ public class PassiveList : MonoBehaviour
         else if (_Index == 2)
         {
             _Skull = 25;
-            for (int i = 0; i < (int)SingleToneBase<GameManager>.Instance.player_ST.CriticalDamageLevel; i++)
+            for (int i = 0; i < SingleToneBase<GameManager>.Instance.player_ST.CriticalDamageLevel; i++)
             {
                 float rate = (i + 1) * 0.2f + 1;
                 _Skull += (int)rate * 200;
@@ -59,7 +59,7 @@ public class PassiveList : MonoBehaviour
         else if (_Index == 3)
         {
             _Skull = 25;
-            for (int i = 0; i < (int)SingleToneBase<GameManager>.Instance.player_ST.CriticalPersentLevel; i++)
+            for (int i = 0; i < SingleToneBase<GameManager>.Instance.player_ST.CriticalPersentLevel; i++)
             {
                 float rate = (i + 1) * 0.2f + 1;
                 _Skull += (int)rate * 200;
@@ -69,7 +69,7 @@ public class PassiveList : MonoBehaviour
         {
             // Linear growth of 150 per level, so level L costs 150·(L+1).
             _Skull = 150;
-            for (int i = 0; i < (int)SingleToneBase<GameManager>.Instance.player_ST.AttackSpeedLevel; i++)
+            for (int i = 0; i < SingleToneBase<GameManager>.Instance.player_ST.AttackSpeedLevel; i++)
             {
                 _Skull += 150;
             }
@@ -77,7 +77,7 @@ public class PassiveList : MonoBehaviour
         else if (_Index == 5)
         {
             _Skull = 1000;
-            for (int i = 0; i < (int)SingleToneBase<GameManager>.Instance.player_ST.WeaponUpgradeUpLevel; i++)
+            for (int i = 0; i < SingleToneBase<GameManager>.Instance.player_ST.WeaponUpgradeUpLevel; i++)
             {
                 float rate = (i + 1) * 0.2f + 1;
                 _Skull += (int)rate * 1000;
@@ -86,7 +86,7 @@ public class PassiveList : MonoBehaviour
         else if (_Index == 6)
         {
             _Skull = 25;
-            for (int i = 0; i < (int)SingleToneBase<GameManager>.Instance.player_ST.WeaponUpgradeCostUpLevel; i++)
+            for (int i = 0; i < SingleToneBase<GameManager>.Instance.player_ST.WeaponUpgradeCostUpLevel; i++)
             {
                 float rate = (i + 1) * 0.2f + 1;
                 _Skull += (int)rate * 150;
@@ -95,7 +95,7 @@ public class PassiveList : MonoBehaviour
         else if (_Index == 7)
         {
             _Skull = 5;
-            for (int i = 0; i < (int)SingleToneBase<GameManager>.Instance.player_ST.CoinPersentLevel; i++)
+            for (int i = 0; i < SingleToneBase<GameManager>.Instance.player_ST.CoinPersentLevel; i++)
             {
                 // (int)rate stays 1 for the steps under level 100, so in that range the price grows
                 // by one skull per level.
@@ -106,7 +106,7 @@ public class PassiveList : MonoBehaviour
         else if (_Index == 8)
         {
             _Skull = 5;
-            for (int i = 0; i < (int)SingleToneBase<GameManager>.Instance.player_ST.MonsterCoinPersentLevel; i++)
+            for (int i = 0; i < SingleToneBase<GameManager>.Instance.player_ST.MonsterCoinPersentLevel; i++)
             {
                 // Same growth as entry 7: one skull per level for the steps under level 100.
                 float rate = (i + 1) * 0.01f;
@@ -116,7 +116,7 @@ public class PassiveList : MonoBehaviour
         else if (_Index == 9)
         {
             _Skull = 250;
-            for (int i = 0; i < (int)SingleToneBase<GameManager>.Instance.player_ST.SkullPersentLevel; i++)
+            for (int i = 0; i < SingleToneBase<GameManager>.Instance.player_ST.SkullPersentLevel; i++)
             {
                 // Each step adds 250 times the level it reached, as UpBtn does. Level 3 costs 250
                 // + 250·(1+2+3) = 1750.
@@ -136,7 +136,7 @@ public class PassiveList : MonoBehaviour
     {
         // The jelly price is the skull price divided by 80, truncated, and never below 1. A price
         // of 25 skulls gives 1 jelly; 1525 gives 19.
-        _Jelly = (int)(_Skull / 80);
+        _Jelly = _Skull / 80;
         if (_Jelly == 0)
         {
             _Jelly = 1;
@@ -161,7 +161,7 @@ public class PassiveList : MonoBehaviour
             // again.
             if (SingleToneBase<Coin_Jelly>.Instance.Jelly)
             {
-                if ((float)_Jelly <= (float)SingleToneBase<GameManager>.Instance.player_ST.Jelly)
+                if (_Jelly <= SingleToneBase<GameManager>.Instance.player_ST.Jelly)
                 {
                     Btn.spriteName = "List_on";
                     touch = true;
@@ -175,7 +175,7 @@ public class PassiveList : MonoBehaviour
             }
             else
             {
-                if ((float)_Skull <= (float)SingleToneBase<GameManager>.Instance.player_ST.Skull)
+                if (_Skull <= SingleToneBase<GameManager>.Instance.player_ST.Skull)
                 {
                     Btn.spriteName = "List_on";
                     touch = true;
@@ -193,16 +193,16 @@ public class PassiveList : MonoBehaviour
         {
 
 
-            // _ST is stage / 100, rounded down. The payout is stage · (10 + (stage − 500) · 0.01)
-            // · _ST, plus SkullPersent percent of that amount. At stage 200, _ST is 2 and the
-            // factor is 7, so the base is about 2800; with SkullPersent 10 the bonus adds about
-            // 280.
-            float _ST = (int)(SingleToneBase<GameManager>.Instance.player_ST.stage * (0.01f));
-            int skullPersentchange = (int)((SingleToneBase<GameManager>.Instance.player_ST.stage * (10 + (SingleToneBase<GameManager>.Instance.player_ST.stage - 500) * 0.01f) * _ST * 0.01) * SingleToneBase<GameManager>.Instance.player_ST.SkullPersent);
+            // stageHundreds is stage / 100, rounded down. The payout is stage · (10 + (stage −
+            // 500) · 0.01) · stageHundreds, plus SkullPersent percent of that amount. At stage
+            // 200, stageHundreds is 2 and the factor is 7, so the base is about 2800; with
+            // SkullPersent 10 the bonus adds about 280.
+            float stageHundreds = (int)(SingleToneBase<GameManager>.Instance.player_ST.stage * (0.01f));
+            int skullPersentchange = (int)((SingleToneBase<GameManager>.Instance.player_ST.stage * (10 + (SingleToneBase<GameManager>.Instance.player_ST.stage - 500) * 0.01f) * stageHundreds * 0.01) * SingleToneBase<GameManager>.Instance.player_ST.SkullPersent);
 
             // Rewritten every frame because the payout depends on the current stage. It must use
             // the same formula as UpBtn, which pays it out.
-            Explain.text = "뼈다귀 +" + ((int)((SingleToneBase<GameManager>.Instance.player_ST.stage * (10 + (SingleToneBase<GameManager>.Instance.player_ST.stage - 500) * 0.01f) * _ST)) + skullPersentchange);
+            Explain.text = "뼈다귀 +" + ((int)((SingleToneBase<GameManager>.Instance.player_ST.stage * (10 + (SingleToneBase<GameManager>.Instance.player_ST.stage - 500) * 0.01f) * stageHundreds)) + skullPersentchange);
         }
 
     }
@@ -226,11 +226,9 @@ public class PassiveList : MonoBehaviour
         // Looked up here rather than in Start because OnEnable runs before Start.
         icon = transform.FindChild("Sprite").GetComponent<UISprite>();
 
-        string SkullP = string.Empty;
-
         // Same jelly conversion as in Update, repeated so the label is correct before the first
         // Update.
-        _Jelly = (int)(_Skull / 80);
+        _Jelly = _Skull / 80;
         if (_Jelly == 0)
         {
             _Jelly = 1;
@@ -241,7 +239,7 @@ public class PassiveList : MonoBehaviour
             icon.spriteName = "jelly";
             icon.width = 20;
             icon.height = 20;
-            SkullP = _Jelly.ToString();
+            Skull.text = _Jelly.ToString();
             
         }
         else
@@ -249,10 +247,8 @@ public class PassiveList : MonoBehaviour
             icon.spriteName = "skull";
             icon.width = 38;
             icon.height = 36;
-            SkullP = _Skull.ToString();
+            Skull.text = _Skull.ToString();
         }
-        Skull.text = SkullP;
-
 
         // Stays true while the entry is below its level cap: 200, 50, 50, 10, 10, 50, 1000, 1000
         // and 10 for entries 1 to 9. At the cap, the price label reads "완료".
@@ -396,9 +392,9 @@ public class PassiveList : MonoBehaviour
             {
                 // Same payout formula as the label in Update. It is computed before Reincarnation
                 // is called, so it uses the stage reached.
-                float _ST = (int)(SingleToneBase<GameManager>.Instance.player_ST.stage * (0.01f));
-                int skullPersentchange = (int)((SingleToneBase<GameManager>.Instance.player_ST.stage * (10 + (SingleToneBase<GameManager>.Instance.player_ST.stage - 500) * 0.01f) * _ST * 0.01) * SingleToneBase<GameManager>.Instance.player_ST.SkullPersent);
-                SingleToneBase<GameManager>.Instance.player_ST.Skull += ((int)(SingleToneBase<GameManager>.Instance.player_ST.stage * (10 + (SingleToneBase<GameManager>.Instance.player_ST.stage - 500) * 0.01f) * _ST)) + skullPersentchange;
+                float stageHundreds = (int)(SingleToneBase<GameManager>.Instance.player_ST.stage * (0.01f));
+                int skullPersentchange = (int)((SingleToneBase<GameManager>.Instance.player_ST.stage * (10 + (SingleToneBase<GameManager>.Instance.player_ST.stage - 500) * 0.01f) * stageHundreds * 0.01) * SingleToneBase<GameManager>.Instance.player_ST.SkullPersent);
+                SingleToneBase<GameManager>.Instance.player_ST.Skull += ((int)(SingleToneBase<GameManager>.Instance.player_ST.stage * (10 + (SingleToneBase<GameManager>.Instance.player_ST.stage - 500) * 0.01f) * stageHundreds)) + skullPersentchange;
 
                 SingleToneBase<GameManager>.Instance.Reincarnation();
             }
@@ -583,7 +579,7 @@ public class PassiveList : MonoBehaviour
                     SingleToneBase<GameManager>.Instance.player_ST.SkullPersentLevel += 1;
                     // 10 percent per level, matching the label in ReSetUp.
                     SingleToneBase<GameManager>.Instance.player_ST.SkullPersent = SingleToneBase<GameManager>.Instance.player_ST.SkullPersentLevel * 10;
-                    _Skull += 250 * (int)SingleToneBase<GameManager>.Instance.player_ST.SkullPersentLevel;
+                    _Skull += 250 * SingleToneBase<GameManager>.Instance.player_ST.SkullPersentLevel;
                 }
             }
         }

@@ -80,12 +80,10 @@ public class WeaponList : MonoBehaviour
             UpgradeProbability.text = "강화확률 : " + _UpgradeProbability + "%";
         }
 
-        string MM = string.Empty;
-
         // The gold price is StartCost · (level + 1) · 1.5, truncated; StartCost 1000 at level 2
         // gives 4500. The jelly price is that divided by 5000, with a minimum of 1.
-        int Money_2 = (int)(SingleToneBase<Database_Mgr>.Instance.WeaponInfo[SingleToneBase<GameManager>.Instance.player_ST.Weapon[_index].num].StartCost * (SingleToneBase<GameManager>.Instance.player_ST.Weapon[_index].upgrade + 1) * 1.5f);
-        _Jelly = (int)(Money_2 / 5000);
+        int price = (int)(SingleToneBase<Database_Mgr>.Instance.WeaponInfo[SingleToneBase<GameManager>.Instance.player_ST.Weapon[_index].num].StartCost * (SingleToneBase<GameManager>.Instance.player_ST.Weapon[_index].upgrade + 1) * 1.5f);
+        _Jelly = price / 5000;
         if (_Jelly == 0)
         {
             _Jelly = 1;
@@ -93,7 +91,7 @@ public class WeaponList : MonoBehaviour
         // Level 10 is the cap; from there the button stays off.
         if (SingleToneBase<Coin_Jelly>.Instance.Jelly)
         {
-            MM = _Jelly.ToString();
+            Money.text = _Jelly.ToString();
             icon.spriteName = "jelly";
             if (_Level < 10 && SingleToneBase<GameManager>.Instance.player_ST.Jelly >= _Jelly)
             {
@@ -110,9 +108,9 @@ public class WeaponList : MonoBehaviour
         {
             // The label and button use the full price. UpBtn charges it reduced by
             // WeaponUpgradeCostUp percent, so 4500 with 20 becomes 3600.
-            MM = Money_2.ToString();
+            Money.text = price.ToString();
             icon.spriteName = "gold";
-            if (_Level < 10 && SingleToneBase<GameManager>.Instance.player_ST.Coin >= Money_2)
+            if (_Level < 10 && SingleToneBase<GameManager>.Instance.player_ST.Coin >= price)
             {
                 _BtnOn = true;
                 BtnOn.spriteName = "List_on";
@@ -124,8 +122,6 @@ public class WeaponList : MonoBehaviour
             }
         }
 
-
-        Money.text = MM;
         if (_Level == 10)
         {
             UpgradeProbability.text = string.Empty;
@@ -163,29 +159,29 @@ public class WeaponList : MonoBehaviour
     /// </summary>
     public void UpBtn()
     {
-        int Money_2 = (int)(SingleToneBase<Database_Mgr>.Instance.WeaponInfo[SingleToneBase<GameManager>.Instance.player_ST.Weapon[_index].num].StartCost * (SingleToneBase<GameManager>.Instance.player_ST.Weapon[_index].upgrade + 1) * 1.5f);
+        int price = (int)(SingleToneBase<Database_Mgr>.Instance.WeaponInfo[SingleToneBase<GameManager>.Instance.player_ST.Weapon[_index].num].StartCost * (SingleToneBase<GameManager>.Instance.player_ST.Weapon[_index].upgrade + 1) * 1.5f);
 
-        bool aa = false;
+        bool paid = false;
         if (_BtnOn && SingleToneBase<Coin_Jelly>.Instance.Jelly && SingleToneBase<GameManager>.Instance.player_ST.Jelly >= _Jelly)
         {
             SingleToneBase<GameManager>.Instance.player_ST.Jelly -= _Jelly;
-            aa = true;
+            paid = true;
         }
-        else if (_BtnOn && SingleToneBase<GameManager>.Instance.player_ST.Coin >= (int)(Money_2 - Money_2 * (SingleToneBase<GameManager>.Instance.player_ST.WeaponUpgradeCostUp * 0.01f)))
+        else if (_BtnOn && SingleToneBase<GameManager>.Instance.player_ST.Coin >= (int)(price - price * (SingleToneBase<GameManager>.Instance.player_ST.WeaponUpgradeCostUp * 0.01f)))
         {
-            SingleToneBase<GameManager>.Instance.player_ST.Coin -= (int)(Money_2 - Money_2 * (SingleToneBase<GameManager>.Instance.player_ST.WeaponUpgradeCostUp * 0.01f));
-            aa = true;
+            SingleToneBase<GameManager>.Instance.player_ST.Coin -= (int)(price - price * (SingleToneBase<GameManager>.Instance.player_ST.WeaponUpgradeCostUp * 0.01f));
+            paid = true;
         }
 
-        if (_BtnOn && aa)
+        if (_BtnOn && paid)
         {
 
             // The currency is already spent at this point, so a failed roll still costs it.
             if (_Level >= 5)
             {
-                // Random.Range with ints excludes the upper bound, so DD runs from 1 to 100.
-                int DD = Random.Range(1, 101);
-                if (_UpgradeProbability >= DD || SingleToneBase<Coin_Jelly>.Instance.Jelly)
+                // Random.Range with ints excludes the upper bound, so roll runs from 1 to 100.
+                int roll = Random.Range(1, 101);
+                if (_UpgradeProbability >= roll || SingleToneBase<Coin_Jelly>.Instance.Jelly)
                 {
                     SingleToneBase<GameManager>.Instance.player_ST.Weapon[_index].upgrade += 1;
                     SingleToneBase<GameManager>.Instance.player_ST.Weapon[_index].damage += SingleToneBase<Database_Mgr>.Instance.WeaponInfo[SingleToneBase<GameManager>.Instance.player_ST.Weapon[_index].num].UpgradePoint;
