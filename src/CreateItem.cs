@@ -29,13 +29,9 @@ public class CreateItem : SingleToneBase<CreateItem> {
 
 		obj.GetComponent<Item>().num = num;
 		
-		int RandomDamage = 0;
-		
-		
-		
 		// +1 because int Range excludes the max. A range of 3 gives -3..3, so damage is
 		// StartAttackPoint ±3, and DamageValue keeps the offset.
-		RandomDamage = UnityEngine.Random.Range(-SingleToneBase<Database_Mgr>.Instance.WeaponInfo[num].BonusRandomRange, SingleToneBase<Database_Mgr>.Instance.WeaponInfo[num].BonusRandomRange+1);
+		int RandomDamage = UnityEngine.Random.Range(-SingleToneBase<Database_Mgr>.Instance.WeaponInfo[num].BonusRandomRange, SingleToneBase<Database_Mgr>.Instance.WeaponInfo[num].BonusRandomRange+1);
 		obj.GetComponent<Item>().damage = SingleToneBase<Database_Mgr>.Instance.WeaponInfo[num].StartAttackPoint + RandomDamage;
 		
 		obj.GetComponent<Item>().DamageValue = RandomDamage;

@@ -204,11 +204,6 @@ public class Item : MonoBehaviour {
                     SingleToneBase<BossRaidManager>.Instance.EndBoss();
                 }
                 else {
-                    Costumes c = new Costumes();
-                    c.num = num;
-                    c.hidden = hidden;
-                    c.value = value;
-                    c.kind = kind;
                     SingleToneBase<ItemMananger>.Instance.GetCostume(num, hidden, value);
                     if (BossCostume)
                     {

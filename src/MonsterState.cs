@@ -14,7 +14,7 @@ public class MonsterState : MonoBehaviour {
 	public bool Boss;
 	private int count;
 	public int bosslevel;
-	private bool one = true;
+	private bool bossBarPending = true;
 
 	private Vector3 First;
 
@@ -61,12 +61,12 @@ public class MonsterState : MonoBehaviour {
 
 	void Update () {
 		// FullHp must be nonzero, or the fill becomes NaN or infinite.
-		Hpbar.fillAmount = (float)Hp / (float)FullHp;
+		Hpbar.fillAmount = (float)Hp / FullHp;
 
-		// The one flag makes the boss bar set up only once per monster.
+		// The bossBarPending flag makes the boss bar set up only once per monster.
 		if (SingleToneBase<GameManager>.Instance.Monster != null 
-		    && SingleToneBase<GameManager>.Instance.Monster.GetComponent<MonsterState>().Boss && one) {
-			one =false;
+		    && SingleToneBase<GameManager>.Instance.Monster.GetComponent<MonsterState>().Boss && bossBarPending) {
+			bossBarPending =false;
 			SingleToneBase<GameManager>.Instance.BossHpBar.SetActive(true);
 			Hpbar = SingleToneBase<GameManager>.Instance.BossHpBar.GetComponent<UISprite>();
 			Hpbar.fillAmount = 1;
@@ -92,22 +92,22 @@ public class MonsterState : MonoBehaviour {
 
 	public void Damage(int damage, bool cri)
 	{
-		GameObject num = null;
+		GameObject damageLabel = null;
 		if (cri) {
-			num = Instantiate (SingleToneBase<GameManager>.Instance.Damage [1], transform.position, Quaternion.identity) as GameObject;
+			damageLabel = Instantiate (SingleToneBase<GameManager>.Instance.Damage [1], transform.position, Quaternion.identity) as GameObject;
 		} 
 		else {
-			num = Instantiate (SingleToneBase<GameManager>.Instance.Damage [0], transform.position, Quaternion.identity) as GameObject;
+			damageLabel = Instantiate (SingleToneBase<GameManager>.Instance.Damage [0], transform.position, Quaternion.identity) as GameObject;
 		}
-		num.transform.parent = SingleToneBase<GameManager>.Instance.NguiRoot.transform;
+		damageLabel.transform.parent = SingleToneBase<GameManager>.Instance.NguiRoot.transform;
 
 		Vector3 pos = new Vector3(SingleToneBase<GameManager>.Instance.Monster.transform.position.x,SingleToneBase<GameManager>.Instance.Monster.transform.position.y,0);
-		num.transform.position = pos;
-		num.transform.localScale = new Vector3(0.9f,0.9f,0.9f);
+		damageLabel.transform.position = pos;
+		damageLabel.transform.localScale = new Vector3(0.9f,0.9f,0.9f);
 		if (cri) {
-			num.transform.localScale = new Vector3(1,1,1);
+			damageLabel.transform.localScale = new Vector3(1,1,1);
 		}
-		num.GetComponent<Damage>().damage = damage;
+		damageLabel.GetComponent<Damage>().damage = damage;
 
 		// Lethal damage clamps Hp to 0 rather than going negative.
 		if (Hp - damage <= 0) {
@@ -127,7 +127,7 @@ public class MonsterState : MonoBehaviour {
 			coin.transform.position = transform.position;
 			coin.name ="Coin";
 
-			bool cos =false;
+			bool itemDropped =false;
 
 			if(Boss)
 			{
@@ -157,7 +157,7 @@ public class MonsterState : MonoBehaviour {
 				//무기 드랍 30%
 				if(30>= Random.Range(0,101))
 				{
-					cos = true;
+					itemDropped = true;
 					SingleToneBase<CreateItem>.Instance.WeaponCreate(Num+1);
 				}
 				else
@@ -198,7 +198,7 @@ public class MonsterState : MonoBehaviour {
 				{
 					int costume =0;
 					int count = 0;
-					int rankup = 0;
+					int kind = 0;
 					// A value of -1 means no costume in that slot.
 					if(SingleToneBase<Database_Mgr>.Instance.MonsterInfo[MonNum].dropcostume2 != -1)
 					{
@@ -214,30 +214,30 @@ public class MonsterState : MonoBehaviour {
 					if(count == 1)
 					{
 						costume = SingleToneBase<Database_Mgr>.Instance.MonsterInfo[MonNum].dropcostume1 != -1 ? SingleToneBase<Database_Mgr>.Instance.MonsterInfo[MonNum].dropcostume1 : SingleToneBase<Database_Mgr>.Instance.MonsterInfo[MonNum].dropcostume2;
-						rankup = SingleToneBase<Database_Mgr>.Instance.MonsterInfo[MonNum].dropcostume1 != -1 ? SingleToneBase<Database_Mgr>.Instance.MonsterInfo[MonNum].dropcostumekind1 : SingleToneBase<Database_Mgr>.Instance.MonsterInfo[MonNum].dropcostumekind2;
-						cos = true;
+						kind = SingleToneBase<Database_Mgr>.Instance.MonsterInfo[MonNum].dropcostume1 != -1 ? SingleToneBase<Database_Mgr>.Instance.MonsterInfo[MonNum].dropcostumekind1 : SingleToneBase<Database_Mgr>.Instance.MonsterInfo[MonNum].dropcostumekind2;
+						itemDropped = true;
 					}
 					else if(count == 2)
 					{
 						//50% 확률로 코스튬중 하나를 드랍
 						costume = Random.Range(0,2);
-						cos = true;
+						itemDropped = true;
 						
 						if(costume == 0)
 						{
 							costume = SingleToneBase<Database_Mgr>.Instance.MonsterInfo[MonNum].dropcostume1;
-							rankup = SingleToneBase<Database_Mgr>.Instance.MonsterInfo[MonNum].dropcostumekind1;
+							kind = SingleToneBase<Database_Mgr>.Instance.MonsterInfo[MonNum].dropcostumekind1;
 						}
 						else
 						{
 							costume = SingleToneBase<Database_Mgr>.Instance.MonsterInfo[MonNum].dropcostume2;
-							rankup = SingleToneBase<Database_Mgr>.Instance.MonsterInfo[MonNum].dropcostumekind2;
+							kind = SingleToneBase<Database_Mgr>.Instance.MonsterInfo[MonNum].dropcostumekind2;
 						}
 					}
 
 					if(count >0)
 					{
-						SingleToneBase<CreateItem>.Instance.CostumeCreate(costume, false, rankup);
+						SingleToneBase<CreateItem>.Instance.CostumeCreate(costume, false, kind);
 					}
 				}
 			}
@@ -258,7 +258,7 @@ public class MonsterState : MonoBehaviour {
 				
 				// A costume drop holds the player in normal state instead of starting the next
 				// walk.
-				if(!cos)
+				if(!itemDropped)
 				{
 
 					if(SingleToneBase<GameManager>.Instance.player_ST.stage == 1000)
@@ -275,7 +275,7 @@ public class MonsterState : MonoBehaviour {
 			}
 			else 
 			{
-				if(cos)
+				if(itemDropped)
 				{
 					SingleToneBase<GameManager>.Instance.Player.GetComponent<Player> ().OnNormal ();
 				}
@@ -311,9 +311,6 @@ public class MonsterState : MonoBehaviour {
 	{
 		count = 0;
 		
-		Vector3 mon =SingleToneBase<GroundManager>.Instance.MonsterPos.transform.position;
-		mon.x = SingleToneBase<GroundManager>.Instance.MonsterPos.transform.position.x;
-
 		transform.position = new Vector3(SingleToneBase<GroundManager>.Instance.MonsterPos.transform.position.x,
 		                                 transform.position.y,transform.position.z);
 		GetComponent<UISprite>().color = new Color32(255,255,255,255);
@@ -330,9 +327,6 @@ public class MonsterState : MonoBehaviour {
 		// Alternates one shifted, dimmed frame with a return to the anchor position, 0.06 seconds
 		// each.
 		if (count == 1) {
-			Vector3 mon =SingleToneBase<GroundManager>.Instance.MonsterPos.transform.position;
-			mon.x = SingleToneBase<GroundManager>.Instance.MonsterPos.transform.position.x;
-
 			transform.position = new Vector3(SingleToneBase<GroundManager>.Instance.MonsterPos.transform.position.x,
 			                                 transform.position.y,transform.position.z);
 			GetComponent<UISprite>().color = new Color32(255,255,255,255);
