@@ -38,7 +38,7 @@ public class GameManager : SingleToneBase<GameManager>
 	public bool PowerBtn_on;//업그레이드 버튼 체크
 
 	public UISprite Fade;//서서 사라짐
-	int cost;//크기
+	int fadeAlpha;//페이드 알파
 	bool FadeInBool;//참일때 사라짐
 	bool FadeOutBool;
 
@@ -56,7 +56,7 @@ public class GameManager : SingleToneBase<GameManager>
 	public GameObject[] PlayerEvolution;//진화 2런1루
 	public UISprite EvolutionEffects;
 	public int EvolutionEffectCount;//진화 연출시 카운트
-	PlayerState p;
+	PlayerState stateBeforeEvolution;
 
 	public bool StageUp;
 	public bool PoewrBtn_block;
@@ -185,7 +185,7 @@ public class GameManager : SingleToneBase<GameManager>
 			player_ST.Coin = 0;
 			player_ST.Skull = 100;
 			player_ST.Jelly = 0;
-			player_ST.CriticalDamage = 0; ;
+			player_ST.CriticalDamage = 0;
 			player_ST.CriticalPersent = 10;
 			player_ST.PowerCost = 1;
 			player_ST.BossTicket = 10;
@@ -243,7 +243,7 @@ public class GameManager : SingleToneBase<GameManager>
 		{
 			JellyManager.Instance.StartBoosterDamage();
 		}
-		Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		GameManager.Instance.StageUp = false;
 		for (int i = 0; i < ItemMananger.Instance.CostumeList.Length; i++)
 		{
@@ -427,16 +427,16 @@ public class GameManager : SingleToneBase<GameManager>
 		// 255.
 		if (FadeInBool)
 		{
-			Fade.color = new Color32(0, 0, 0, (byte)(cost));
-			cost -= 10;
-				if (cost <= 0)
+			Fade.color = new Color32(0, 0, 0, (byte)(fadeAlpha));
+			fadeAlpha -= 10;
+				if (fadeAlpha <= 0)
 					FadeInBool = false;
 		}
 		if (FadeOutBool)
 		{
-			Fade.color = new Color32(0, 0, 0, (byte)(cost));
-			cost += 10;
-			if (cost >= 254)
+			Fade.color = new Color32(0, 0, 0, (byte)(fadeAlpha));
+			fadeAlpha += 10;
+			if (fadeAlpha >= 254)
 				FadeOutBool = false;
 		}
 	}
@@ -471,7 +471,7 @@ public class GameManager : SingleToneBase<GameManager>
 		if (on)
 		{
 			Weapondialog.SetActive(true);
-			Weapondialog.transform.FindChild("name").GetComponent<UILabel>().text = Database_Mgr.Instance.WeaponInfo[num].Name.ToString();
+			Weapondialog.transform.FindChild("name").GetComponent<UILabel>().text = Database_Mgr.Instance.WeaponInfo[num].Name;
 			Weapondialog.transform.FindChild("before").GetComponent<UILabel>().text = before;
  			Weapondialog.transform.FindChild("after").GetComponent<UILabel>().text = after;
 			Weapondialog.transform.FindChild("Item").GetComponent<UISprite>().spriteName = num.ToString();
@@ -616,11 +616,11 @@ public class GameManager : SingleToneBase<GameManager>
 	}
 
 	public void FadeIn(){
-		cost =255;
+		fadeAlpha =255;
 		FadeInBool = true;
 	}
 	public void FadeOut(){
-		cost =1;
+		fadeAlpha =1;
 		FadeOutBool = true;
 	}
 
@@ -652,7 +652,7 @@ public class GameManager : SingleToneBase<GameManager>
 				player_ST.Level = 1;
 				GameManager.Instance.Player.GetComponent<Player>().Level0_5_body.transform.localPosition = new Vector3
 		(PlayerEvolution[0].transform.position.x, 20, 0);
-				p = GameManager.Instance.Player.GetComponent<Player>().PS;
+				stateBeforeEvolution = GameManager.Instance.Player.GetComponent<Player>().PS;
 				GameManager.Instance.Player.GetComponent<Player>().OnNormal();
 				StartCoroutine("deley", 0);
 			}
@@ -663,7 +663,7 @@ public class GameManager : SingleToneBase<GameManager>
 		(PlayerEvolution[0].transform.position.x, 40, 0);
 				player_ST.Level = 2;
 				GameManager.Instance.Player.GetComponent<Player_Ani>().walkStop = true;
-				p = GameManager.Instance.Player.GetComponent<Player>().PS;
+				stateBeforeEvolution = GameManager.Instance.Player.GetComponent<Player>().PS;
 				GameManager.Instance.Player.GetComponent<Player>().OnNormal();
 				StartCoroutine("deley", 0);
 			}
@@ -674,7 +674,7 @@ public class GameManager : SingleToneBase<GameManager>
 		(PlayerEvolution[0].transform.position.x, 60, 0);
 				player_ST.Level = 3;
 				GameManager.Instance.Player.GetComponent<Player_Ani>().walkStop = true;
-				p = GameManager.Instance.Player.GetComponent<Player>().PS;
+				stateBeforeEvolution = GameManager.Instance.Player.GetComponent<Player>().PS;
 				GameManager.Instance.Player.GetComponent<Player>().OnNormal();
 				StartCoroutine("deley", 0);
 			}
@@ -685,7 +685,7 @@ public class GameManager : SingleToneBase<GameManager>
 		(PlayerEvolution[0].transform.position.x, 80, 0);
 				player_ST.Level = 4;
 				GameManager.Instance.Player.GetComponent<Player_Ani>().walkStop = true;
-				p = GameManager.Instance.Player.GetComponent<Player>().PS;
+				stateBeforeEvolution = GameManager.Instance.Player.GetComponent<Player>().PS;
 				GameManager.Instance.Player.GetComponent<Player>().OnNormal();
 				StartCoroutine("deley", 0);
 			}
@@ -696,7 +696,7 @@ public class GameManager : SingleToneBase<GameManager>
 		(PlayerEvolution[0].transform.position.x, 94, 0);
 				player_ST.Level = 5;
 				GameManager.Instance.Player.GetComponent<Player_Ani>().walkStop = true;
-				p = GameManager.Instance.Player.GetComponent<Player>().PS;
+				stateBeforeEvolution = GameManager.Instance.Player.GetComponent<Player>().PS;
 				GameManager.Instance.Player.GetComponent<Player>().OnNormal();
 				StartCoroutine("deley", 0);
 			}
@@ -707,7 +707,7 @@ public class GameManager : SingleToneBase<GameManager>
 				GameManager.Instance.Player = PlayerEvolution[1];
 				GameManager.Instance.Player.GetComponent<Player>().Level0_5_body.GetComponent<UISprite>().spriteName = "Player_6";
 				GameManager.Instance.Player.GetComponent<Player_Ani>().walkStop = true;
-				p = GameManager.Instance.Player.GetComponent<Player>().PS;
+				stateBeforeEvolution = GameManager.Instance.Player.GetComponent<Player>().PS;
 				GameManager.Instance.Player.GetComponent<Player>().OnNormal();
 				player_ST.Level = 6;
 				StartCoroutine("EvolutionEffect", 1);
@@ -719,7 +719,7 @@ public class GameManager : SingleToneBase<GameManager>
 				GameManager.Instance.Player.GetComponent<Player>().Level0_5_body.GetComponent<UISprite>().spriteName = "Player_7";
 				player_ST.Level = 7;
 				GameManager.Instance.Player.GetComponent<Player_Ani>().walkStop = true;
-				p = GameManager.Instance.Player.GetComponent<Player>().PS;
+				stateBeforeEvolution = GameManager.Instance.Player.GetComponent<Player>().PS;
 				GameManager.Instance.Player.GetComponent<Player>().OnNormal();
 				StartCoroutine("deley", 1);
 			}
@@ -730,7 +730,7 @@ public class GameManager : SingleToneBase<GameManager>
 				GameManager.Instance.Player.GetComponent<Player>().Level0_5_body.GetComponent<UISprite>().spriteName = "Player_8";
 				player_ST.Level = 8;
 				GameManager.Instance.Player.GetComponent<Player_Ani>().walkStop = true;
-				p = GameManager.Instance.Player.GetComponent<Player>().PS;
+				stateBeforeEvolution = GameManager.Instance.Player.GetComponent<Player>().PS;
 				GameManager.Instance.Player.GetComponent<Player>().OnNormal();
 				StartCoroutine("deley", 1);
 			}
@@ -741,7 +741,7 @@ public class GameManager : SingleToneBase<GameManager>
 				GameManager.Instance.Player.GetComponent<Player>().Level0_5_body.GetComponent<UISprite>().spriteName = "Player_9";
 				player_ST.Level = 9;
 				GameManager.Instance.Player.GetComponent<Player_Ani>().walkStop = true;
-				p = GameManager.Instance.Player.GetComponent<Player>().PS;
+				stateBeforeEvolution = GameManager.Instance.Player.GetComponent<Player>().PS;
 				GameManager.Instance.Player.GetComponent<Player>().OnNormal();
 				StartCoroutine("deley", 1);
 			}
@@ -751,7 +751,7 @@ public class GameManager : SingleToneBase<GameManager>
 				PlayerEvolution[1].SetActive(false);
 				GameManager.Instance.Player = PlayerEvolution[2];
 				GameManager.Instance.Player.GetComponent<Player_Ani>().walkStop = true;
-				p = GameManager.Instance.Player.GetComponent<Player>().PS;
+				stateBeforeEvolution = GameManager.Instance.Player.GetComponent<Player>().PS;
 				GameManager.Instance.Player.GetComponent<Player>().OnNormal();
 				StartCoroutine("EvolutionEffect", 2);
 				player_ST.Level = 10;
@@ -767,7 +767,7 @@ public class GameManager : SingleToneBase<GameManager>
 				GameManager.Instance.Player = PlayerEvolution[(2 + r)];
 				player_ST.Level = 10 + r;
 				GameManager.Instance.Player.GetComponent<Player_Ani>().walkStop = true;
-				p = GameManager.Instance.Player.GetComponent<Player>().PS;
+				stateBeforeEvolution = GameManager.Instance.Player.GetComponent<Player>().PS;
 				GameManager.Instance.Player.GetComponent<Player>().OnNormal();
 				StartCoroutine("EvolutionEffect", (2 + r));
 			}
