@@ -14,7 +14,7 @@ public class CreateMonster : SingleToneBase<CreateMonster> {
 	public int x;
 	private GameObject obj;
 	private List<int> forest = new List<int>();
-	private List<int> vilige = new List<int>();
+	private List<int> village = new List<int>();
 	private List<int> castle = new List<int>();
 	private List<int> monsterNum = new List<int>();
 	bool first = true;
@@ -66,15 +66,15 @@ public class CreateMonster : SingleToneBase<CreateMonster> {
 		//village set
 		else if(num == 1)
 		{
-			vilige.Clear();
+			village.Clear();
 			for(int i = 0 ; i < SingleToneBase<Database_Mgr>.Instance.MonsterInfo.Count ; ++i)
 			{
 				if(SingleToneBase<Database_Mgr>.Instance.MonsterInfo[i].stage == 2)
 				{
-					vilige.Add(i);
+					village.Add(i);
 				}
 			}
-			shuffle(vilige);
+			shuffle(village);
 		}
 		//castle set
 		else if(num == 2)
@@ -135,8 +135,8 @@ public class CreateMonster : SingleToneBase<CreateMonster> {
 		{
 			// Other stages go by last digit: 1, 2, 5, 6, 9, 0 draw five forest monsters, and 3, 4,
 			// 7, 8 draw five village monsters.
-			int num = SingleToneBase<GameManager>.Instance.player_ST.stage%10;
-			if(num == 1 || num == 2 || num == 5 || num == 6 || num == 9 || num == 0)
+			int lastDigit = SingleToneBase<GameManager>.Instance.player_ST.stage%10;
+			if(lastDigit == 1 || lastDigit == 2 || lastDigit == 5 || lastDigit == 6 || lastDigit == 9 || lastDigit == 0)
 			{
 				while(monsterNum.Count != 5)
 				{
@@ -148,16 +148,16 @@ public class CreateMonster : SingleToneBase<CreateMonster> {
 					forest.RemoveAt(0);
 				}
 			}
-			else if(num == 3 || num == 4 || num == 7 || num == 8)
+			else if(lastDigit == 3 || lastDigit == 4 || lastDigit == 7 || lastDigit == 8)
 			{
 				while(monsterNum.Count != 5)
 				{
-					if(vilige.Count == 0)
+					if(village.Count == 0)
 					{
 						SetMonster(1);
 					}
-					monsterNum.Add(vilige[0]);
-					vilige.RemoveAt(0);
+					monsterNum.Add(village[0]);
+					village.RemoveAt(0);
 				}
 				
 			}
@@ -330,14 +330,14 @@ public class CreateMonster : SingleToneBase<CreateMonster> {
 	/// In-place Fisher–Yates. Each slot swaps with a random slot at or after it, which gives a
 	/// uniform permutation.
 	/// </summary>
-	public void shuffle(List<int> alpha)
+	public void shuffle(List<int> pool)
 	{
-		for(int i = 0 ; i < alpha.Count ; i++)
+		for(int i = 0 ; i < pool.Count ; i++)
 		{
-			int a = alpha[i];			
-			int randNum = Random.Range(i, alpha.Count);			
-			alpha[i] = alpha[randNum];			
-			alpha[randNum] = a;
+			int held = pool[i];			
+			int randNum = Random.Range(i, pool.Count);			
+			pool[i] = pool[randNum];			
+			pool[randNum] = held;
 		}
 	}
 }

@@ -73,11 +73,11 @@ public class GroundManager : SingleToneBase<GroundManager> {
 			CastleAir.SetActive(false);
 			// The last digit picks the theme: 1, 2, 5, 6, 9 and 0 give forest, and 3, 4, 7 and 8
 			// give village.
-			int q = SingleToneBase<GameManager>.Instance.player_ST.stage%10;
-			if( q == 1 || q == 2 || q == 5 || q == 6 || q == 9 || q == 0) {
+			int lastDigit = SingleToneBase<GameManager>.Instance.player_ST.stage%10;
+			if( lastDigit == 1 || lastDigit == 2 || lastDigit == 5 || lastDigit == 6 || lastDigit == 9 || lastDigit == 0) {
 				waiting[0] = GroundForest[ UnityEngine.Random.Range(0, GroundForest.Length) ];
 				waiting[1] = GroundForest[ UnityEngine.Random.Range(0, GroundForest.Length) ];
-			}else if( q == 3 || q == 4 || q == 7 || q == 8) {
+			}else if( lastDigit == 3 || lastDigit == 4 || lastDigit == 7 || lastDigit == 8) {
 				waiting[0] = GroundVilige[ UnityEngine.Random.Range(0, GroundVilige.Length) ];
 				waiting[1] = GroundVilige[ UnityEngine.Random.Range(0, GroundVilige.Length) ];
 			}
@@ -86,17 +86,17 @@ public class GroundManager : SingleToneBase<GroundManager> {
 		// offsets start from a known place.
 		Ground.transform.position = new Vector3(0,0,0);
 		for( int i=0; i<2; i++) {
-			GameObject GD = Instantiate(waiting[i], transform.position, Quaternion.identity) as GameObject;
-			GD.transform.parent = Ground.transform;
+			GameObject segment = Instantiate(waiting[i], transform.position, Quaternion.identity) as GameObject;
+			segment.transform.parent = Ground.transform;
 			if( i == 0) {
-				GD.transform.localPosition = new Vector3 (208,-287,0);
+				segment.transform.localPosition = new Vector3 (208,-287,0);
 			}else {
 				// The second segment is placed 1716 units past the first segment's x, which keeps
 				// the pair seamless.
-				GD.transform.localPosition = new Vector3 (CreateGround[CreateGround.Count-1].transform.position.x + 1716,-287,0);
+				segment.transform.localPosition = new Vector3 (CreateGround[CreateGround.Count-1].transform.position.x + 1716,-287,0);
 			}
-			GD.transform.localScale = new Vector3 (1,1,1);
-			CreateGround.Add (GD);
+			segment.transform.localScale = new Vector3 (1,1,1);
+			CreateGround.Add (segment);
 		}
 	
 		
@@ -111,12 +111,12 @@ public class GroundManager : SingleToneBase<GroundManager> {
 		CastleAir.SetActive(false);
 		Ground.transform.position = new Vector3(0,0,0);
 		// A boss raid uses a single forest segment and no castle scenery.
-		GameObject GD = Instantiate(GroundForest[UnityEngine.Random.Range(0, GroundForest.Length)], transform.position, Quaternion.identity) as GameObject;
-		GD.transform.parent = Ground.transform;
-		GD.transform.localPosition = new Vector3 (208,-287,0);
+		GameObject segment = Instantiate(GroundForest[UnityEngine.Random.Range(0, GroundForest.Length)], transform.position, Quaternion.identity) as GameObject;
+		segment.transform.parent = Ground.transform;
+		segment.transform.localPosition = new Vector3 (208,-287,0);
 
-		GD.transform.localScale = new Vector3 (1,1,1);
-		CreateGround.Add (GD);
+		segment.transform.localScale = new Vector3 (1,1,1);
+		CreateGround.Add (segment);
 	}
 
 	IEnumerator CloudCreate() {
@@ -139,12 +139,12 @@ public class GroundManager : SingleToneBase<GroundManager> {
 	/// <summary>
 	/// In-place Fisher–Yates shuffle. Each slot swaps with a random slot from i onward.
 	/// </summary>
-	void shuffle(List< int > alpha) {
-		for(int i=0; i<alpha.Count; i++) {
-			int temp = alpha[i];
-			int randomN = UnityEngine.Random.Range(i, alpha.Count);
-			alpha[i] = alpha[randomN];
-			alpha[randomN] = temp;
+	void shuffle(List< int > pool) {
+		for(int i=0; i<pool.Count; i++) {
+			int temp = pool[i];
+			int randomN = UnityEngine.Random.Range(i, pool.Count);
+			pool[i] = pool[randomN];
+			pool[randomN] = temp;
 		}
 	}
 }
