@@ -14,36 +14,36 @@ public class Database_Mgr : SingleToneBase<Database_Mgr>
         WeaponInfo = new List<Data_Weapon>();
         MonsterInfo = new List<Monster>();
         string jsonString = database.text;
-        JSONNode data_data = JSON.Parse(jsonString);
-        for (int i = 0; i < data_data["WeaponInfo"].Count; i++)
+        JSONNode data = JSON.Parse(jsonString);
+        for (int i = 0; i < data["WeaponInfo"].Count; i++)
         {
-            Data_Weapon temp = new Data_Weapon();
-            temp.Number = data_data["WeaponInfo"][i]["Number"].AsInt;
-            string s = data_data["WeaponInfo"][i]["Name"].ToString();
-            s = s.Substring(1, s.Length - 2);      //앞,뒤 따옴표를 지우는 코드
-            temp.Name = s;
-            temp.StartCost = data_data["WeaponInfo"][i]["StartCost"].AsInt;
-            temp.UpgradeCost = data_data["WeaponInfo"][i]["UpgradeCost"].AsInt;
-            temp.StartAttackPoint = data_data["WeaponInfo"][i]["StartAttackPoint"].AsInt;
-            temp.UpgradePoint = data_data["WeaponInfo"][i]["UpgradePoint"].AsInt;
-            temp.UpgradeProbabilityDown = data_data["WeaponInfo"][i]["UpgradeProbabilityDown"].AsInt;
-            temp.PerfectLevelUpRate = data_data["WeaponInfo"][i]["PerfectLevelUpRate"].AsInt;
-            temp.BonusRandomRange = data_data["WeaponInfo"][i]["BonusRandomRange"].AsInt;
-            temp.HiddenSkill = data_data["WeaponInfo"][i]["HiddenSkill"].AsInt;
-            temp.level = data_data["WeaponInfo"][i]["Level"].AsInt;
-            temp.MonsterNum = data_data["WeaponInfo"][i]["MonsterNum"].AsInt;
-            WeaponInfo.Add(temp);
+            Data_Weapon weapon = new Data_Weapon();
+            weapon.Number = data["WeaponInfo"][i]["Number"].AsInt;
+            string weaponName = data["WeaponInfo"][i]["Name"].ToString();
+            weaponName = weaponName.Substring(1, weaponName.Length - 2);      //앞,뒤 따옴표를 지우는 코드
+            weapon.Name = weaponName;
+            weapon.StartCost = data["WeaponInfo"][i]["StartCost"].AsInt;
+            weapon.UpgradeCost = data["WeaponInfo"][i]["UpgradeCost"].AsInt;
+            weapon.StartAttackPoint = data["WeaponInfo"][i]["StartAttackPoint"].AsInt;
+            weapon.UpgradePoint = data["WeaponInfo"][i]["UpgradePoint"].AsInt;
+            weapon.UpgradeProbabilityDown = data["WeaponInfo"][i]["UpgradeProbabilityDown"].AsInt;
+            weapon.PerfectLevelUpRate = data["WeaponInfo"][i]["PerfectLevelUpRate"].AsInt;
+            weapon.BonusRandomRange = data["WeaponInfo"][i]["BonusRandomRange"].AsInt;
+            weapon.HiddenSkill = data["WeaponInfo"][i]["HiddenSkill"].AsInt;
+            weapon.level = data["WeaponInfo"][i]["Level"].AsInt;
+            weapon.MonsterNum = data["WeaponInfo"][i]["MonsterNum"].AsInt;
+            WeaponInfo.Add(weapon);
         }
 
-        for (int i = 0; i < data_data["MonsterInfo"].Count; i++) {
-            Monster temp = new Monster();
-            temp.num = data_data["MonsterInfo"][i]["Number"].AsInt;
-            temp.dropcostume1 = data_data["MonsterInfo"][i]["DropCostume1"].AsInt;
-            temp.dropcostumekind1 = data_data["MonsterInfo"][i]["DropCostumeKind1"].AsInt;
-            temp.dropcostume2 = data_data["MonsterInfo"][i]["DropCostume2"].AsInt;
-            temp.dropcostumekind2 = data_data["MonsterInfo"][i]["DropCostumeKind2"].AsInt;
-            temp.stage = data_data["MonsterInfo"][i]["Stage"].AsInt;
-            MonsterInfo.Add(temp);
+        for (int i = 0; i < data["MonsterInfo"].Count; i++) {
+            Monster monster = new Monster();
+            monster.num = data["MonsterInfo"][i]["Number"].AsInt;
+            monster.dropcostume1 = data["MonsterInfo"][i]["DropCostume1"].AsInt;
+            monster.dropcostumekind1 = data["MonsterInfo"][i]["DropCostumeKind1"].AsInt;
+            monster.dropcostume2 = data["MonsterInfo"][i]["DropCostume2"].AsInt;
+            monster.dropcostumekind2 = data["MonsterInfo"][i]["DropCostumeKind2"].AsInt;
+            monster.stage = data["MonsterInfo"][i]["Stage"].AsInt;
+            MonsterInfo.Add(monster);
         }
         
     }

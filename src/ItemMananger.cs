@@ -287,16 +287,16 @@ public class ItemMananger : SingleToneBase<ItemMananger>
             }
             else
             {
-                WeaponList x = WeaponList[i].GetComponent<WeaponList>();
-                x._index = i;
-                x._num = SingleToneBase<GameManager>.Instance.player_ST.Weapon[i].num;
-                x._Level = SingleToneBase<GameManager>.Instance.player_ST.Weapon[i].upgrade;
-                x._Damage = SingleToneBase<GameManager>.Instance.player_ST.Weapon[i].damage;
+                WeaponList slot = WeaponList[i].GetComponent<WeaponList>();
+                slot._index = i;
+                slot._num = SingleToneBase<GameManager>.Instance.player_ST.Weapon[i].num;
+                slot._Level = SingleToneBase<GameManager>.Instance.player_ST.Weapon[i].upgrade;
+                slot._Damage = SingleToneBase<GameManager>.Instance.player_ST.Weapon[i].damage;
                 // Only the mounted weapon's slot shows the Mount marker and switches the menu
                 // costume objects.
                 if (SingleToneBase<GameManager>.Instance.player_ST.MountWeapon == i)
                 {
-                    x.Mount.SetActive(true);
+                    slot.Mount.SetActive(true);
                     // MenuCostume starts at 1, so element 0 is never touched here. The entry whose
                     // index equals the weapon's num is shown and all others are hidden. If num is
                     // outside the array, all are hidden.
@@ -310,7 +310,7 @@ public class ItemMananger : SingleToneBase<ItemMananger>
                 }
                 else
                 {
-                    x.Mount.SetActive(false);
+                    slot.Mount.SetActive(false);
                 }
                 WeaponList[i].SetActive(true);
             }
@@ -326,10 +326,10 @@ public class ItemMananger : SingleToneBase<ItemMananger>
     /// <returns></returns>
     public bool GetCostume(int num, int hidden, int value)
     {
-        Costumes _tmp = new Costumes();
-        _tmp.num = num;
-        _tmp.hidden = hidden;
-        _tmp.value = value;
+        Costumes costume = new Costumes();
+        costume.num = num;
+        costume.hidden = hidden;
+        costume.value = value;
         // check is set once for the whole monster scan and never reset. After one monster leads to
         // an overwrite, later monsters that list the same num add nothing. One that lists it
         // before the overwrite can still add.
@@ -355,10 +355,10 @@ public class ItemMananger : SingleToneBase<ItemMananger>
                             check = true;
                         }
                     }
-                    // The same _tmp object is added here. If two monsters both reach this add, the
+                    // The same costume object is added here. If two monsters both reach this add, the
                     // bag holds the one object twice.
                     if (!check)
-                        SingleToneBase<GameManager>.Instance.player_ST.Cap_bag.Add(_tmp);
+                        SingleToneBase<GameManager>.Instance.player_ST.Cap_bag.Add(costume);
                 }
                 else if (SingleToneBase<Database_Mgr>.Instance.MonsterInfo[i].dropcostumekind1 == 2) // 옷
                 {
@@ -372,7 +372,7 @@ public class ItemMananger : SingleToneBase<ItemMananger>
                         }
                     }
                     if (!check)
-                        SingleToneBase<GameManager>.Instance.player_ST.Dress_bag.Add(_tmp);
+                        SingleToneBase<GameManager>.Instance.player_ST.Dress_bag.Add(costume);
                 }
                 else if (SingleToneBase<Database_Mgr>.Instance.MonsterInfo[i].dropcostumekind1 == 3) // 목걸이
                 {
@@ -386,7 +386,7 @@ public class ItemMananger : SingleToneBase<ItemMananger>
                         }
                     }
                     if (!check)
-                        SingleToneBase<GameManager>.Instance.player_ST.Accessory1_bag.Add(_tmp);
+                        SingleToneBase<GameManager>.Instance.player_ST.Accessory1_bag.Add(costume);
                 }
                 else if (SingleToneBase<Database_Mgr>.Instance.MonsterInfo[i].dropcostumekind1 == 4) // 반지
                 {
@@ -400,7 +400,7 @@ public class ItemMananger : SingleToneBase<ItemMananger>
                         }
                     }
                     if (!check)
-                        SingleToneBase<GameManager>.Instance.player_ST.Accessory2_bag.Add(_tmp);
+                        SingleToneBase<GameManager>.Instance.player_ST.Accessory2_bag.Add(costume);
                 }
                 else if (SingleToneBase<Database_Mgr>.Instance.MonsterInfo[i].dropcostumekind1 == 5) // 팔찌
                 {
@@ -414,7 +414,7 @@ public class ItemMananger : SingleToneBase<ItemMananger>
                         }
                     }
                     if (!check)
-                        SingleToneBase<GameManager>.Instance.player_ST.Accessory3_bag.Add(_tmp);
+                        SingleToneBase<GameManager>.Instance.player_ST.Accessory3_bag.Add(costume);
                 }
             }
             else if (SingleToneBase<Database_Mgr>.Instance.MonsterInfo[i].dropcostume2 == num)
@@ -431,7 +431,7 @@ public class ItemMananger : SingleToneBase<ItemMananger>
                         }
                     }
                     if (!check)
-                        SingleToneBase<GameManager>.Instance.player_ST.Cap_bag.Add(_tmp);
+                        SingleToneBase<GameManager>.Instance.player_ST.Cap_bag.Add(costume);
                 }
                 else if (SingleToneBase<Database_Mgr>.Instance.MonsterInfo[i].dropcostumekind2 == 2) // 옷
                 {
@@ -445,7 +445,7 @@ public class ItemMananger : SingleToneBase<ItemMananger>
                         }
                     }
                     if (!check)
-                        SingleToneBase<GameManager>.Instance.player_ST.Dress_bag.Add(_tmp);
+                        SingleToneBase<GameManager>.Instance.player_ST.Dress_bag.Add(costume);
                 }
                 else if (SingleToneBase<Database_Mgr>.Instance.MonsterInfo[i].dropcostumekind2 == 3) // 목걸이
                 {
@@ -459,7 +459,7 @@ public class ItemMananger : SingleToneBase<ItemMananger>
                         }
                     }
                     if (!check)
-                        SingleToneBase<GameManager>.Instance.player_ST.Accessory1_bag.Add(_tmp);
+                        SingleToneBase<GameManager>.Instance.player_ST.Accessory1_bag.Add(costume);
                 }
                 else if (SingleToneBase<Database_Mgr>.Instance.MonsterInfo[i].dropcostumekind2 == 4) // 반지
                 {
@@ -473,7 +473,7 @@ public class ItemMananger : SingleToneBase<ItemMananger>
                         }
                     }
                     if (!check)
-                        SingleToneBase<GameManager>.Instance.player_ST.Accessory2_bag.Add(_tmp);
+                        SingleToneBase<GameManager>.Instance.player_ST.Accessory2_bag.Add(costume);
                 }
                 else if (SingleToneBase<Database_Mgr>.Instance.MonsterInfo[i].dropcostumekind2 == 5) // 팔찌
                 {
@@ -487,7 +487,7 @@ public class ItemMananger : SingleToneBase<ItemMananger>
                         }
                     }
                     if (!check)
-                        SingleToneBase<GameManager>.Instance.player_ST.Accessory3_bag.Add(_tmp);
+                        SingleToneBase<GameManager>.Instance.player_ST.Accessory3_bag.Add(costume);
                 }
             }
         }
@@ -627,15 +627,15 @@ public class ItemMananger : SingleToneBase<ItemMananger>
     /// <returns></returns>
     public string HiddenText(int num)
     {
-        string _str = string.Empty;
-        if (num == 1) _str = "치명타확률";
-        else if (num == 2) _str = "치명타공격력";
-        else if (num == 3) _str = "공격력증가";
-        else if (num == 4) _str = "이동속도증가";
-        else if (num == 5) _str = "초당골드증가";
-        else if (num == 6) _str = "몬스터골드증가";
-        else if (num == 7) _str = "무기강화확률증가";
-        return _str;
+        string statName = string.Empty;
+        if (num == 1) statName = "치명타확률";
+        else if (num == 2) statName = "치명타공격력";
+        else if (num == 3) statName = "공격력증가";
+        else if (num == 4) statName = "이동속도증가";
+        else if (num == 5) statName = "초당골드증가";
+        else if (num == 6) statName = "몬스터골드증가";
+        else if (num == 7) statName = "무기강화확률증가";
+        return statName;
     }
 
     void PlayerCostume()
