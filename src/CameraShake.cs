@@ -5,7 +5,7 @@ public class CameraShake : SingleToneBase<CameraShake> {
 	private Vector3 originalPos;
 	private float shake = 1f;
 	private float shakeAmount = 5.0f;
-	private bool touch = false;
+	private bool shaking = false;
 	public float decreaseFactor = 1.0f;
 
 	void Awake() {
@@ -25,7 +25,7 @@ public class CameraShake : SingleToneBase<CameraShake> {
 	
 	void Update() 
 	{
-		if (touch)
+		if (shaking)
 		{
 			if (shake > 0)
 			{
@@ -36,7 +36,7 @@ public class CameraShake : SingleToneBase<CameraShake> {
 			{
 				shake = 0.0f;
 				camTransform.localPosition = originalPos;			
-				touch = false;
+				shaking = false;
 			}
 		}
 	}
@@ -45,6 +45,6 @@ public class CameraShake : SingleToneBase<CameraShake> {
 	{
 		// At decreaseFactor 1 this is about 0.05 s of jitter, up to 5 units in any direction.
 		shake = 0.05f;
-		touch = true;
+		shaking = true;
 	}
 }

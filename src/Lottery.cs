@@ -6,9 +6,9 @@ public class Lottery : MonoBehaviour {
     /// <summary>
     /// 0,1,2 코인 // 3,4,5 젤리
     /// </summary>
-    string[] s = { "Coin1", "Coin2", "Coin3", "Jelly1", "Jelly2", "Jelly3" };
+    string[] images = { "Coin1", "Coin2", "Coin3", "Jelly1", "Jelly2", "Jelly3" };
     public UISprite Image;
-    int ro;
+    int angle;
     int count;
     public bool Starts;
 	// Use this for initialization
@@ -20,13 +20,13 @@ public class Lottery : MonoBehaviour {
 	void Update () {
         {
 
-            ro++;
-            back.transform.localEulerAngles = new Vector3(0, ro, 0);
+            angle++;
+            back.transform.localEulerAngles = new Vector3(0, angle, 0);
             if ((int)back.transform.localEulerAngles.y % 90 == 0 &&
  (int)back.transform.localEulerAngles.y != 0 && (int)back.transform.localEulerAngles.y != 180)
             {
-                Image.spriteName = s[count++];
-                if (count == 6)
+                Image.spriteName = images[count++];
+                if (count == images.Length)
                 {
                     count = 0;
                 }

@@ -28,7 +28,7 @@ public class MercenaryList : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		string name1= string.Empty;
+		string effectText= string.Empty;
 		if(Num == 1)
 		{
 			if(SingleToneBase<GameManager>.Instance.player_ST.Pet_1)
@@ -45,7 +45,7 @@ public class MercenaryList : MonoBehaviour {
 				_Skull = 10000;
 
 			}
-			name1 =  "적 현재 체력의\n1~"+((SingleToneBase<GameManager>.Instance.player_ST.Pet_1_Level+1)*3) + "% 데미지(보스 절반)";
+			effectText =  "적 현재 체력의\n1~"+((SingleToneBase<GameManager>.Instance.player_ST.Pet_1_Level+1)*3) + "% 데미지(보스 절반)";
 		}
 		else if(Num == 2 )
 		{
@@ -59,7 +59,7 @@ public class MercenaryList : MonoBehaviour {
 			   _Level = SingleToneBase<GameManager>.Instance.player_ST.Pet_2_Level;
 			   _Skull = 5000;
 		   }
-				name1 =  "치명타확률 "+((SingleToneBase<GameManager>.Instance.player_ST.Pet_2_Level+1))+"%증가" + "\n"+"힘 "+((SingleToneBase<GameManager>.Instance.player_ST.Pet_2_Level+1)*20) +"증가";
+				effectText =  "치명타확률 "+((SingleToneBase<GameManager>.Instance.player_ST.Pet_2_Level+1))+"%증가" + "\n"+"힘 "+((SingleToneBase<GameManager>.Instance.player_ST.Pet_2_Level+1)*20) +"증가";
 		}
 		else if(Num == 3 )
 		{
@@ -75,7 +75,7 @@ public class MercenaryList : MonoBehaviour {
 				// level 0.
 				_Skull = 3000;
 			}
-				name1 =  "캐릭터의 "+ (100+(SingleToneBase<GameManager>.Instance.player_ST.Pet_3_Level*50))+"% 데미지";
+				effectText =  "캐릭터의 "+ (100+(SingleToneBase<GameManager>.Instance.player_ST.Pet_3_Level*50))+"% 데미지";
 		}
 			
 		// Jelly price is the skull price divided by 80 with integer division, so it rounds down:
@@ -136,7 +136,7 @@ public class MercenaryList : MonoBehaviour {
 			}
 		}
 		Level.text = "Lv "+ _Level;
-		Explane.text = name1;
+		Explane.text = effectText;
 	}
 	public void OnBtn()
 	{

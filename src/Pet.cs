@@ -131,14 +131,14 @@ public class Pet : MonoBehaviour {
 			if (num == 1) {
 				// Damage is 1 to 3*level percent of the monster's current Hp; the upper bound is
 				// exclusive.
-				int ran = Random.Range(1,3 * SingleToneBase<GameManager>.Instance.player_ST.Pet_1_Level + 1);
-				if(ran == 0)
+				int percent = Random.Range(1,3 * SingleToneBase<GameManager>.Instance.player_ST.Pet_1_Level + 1);
+				if(percent == 0)
 				{
-					ran =1;
+					percent =1;
 				}
 				// Truncation can give 0 on low Hp, so it is raised to 1; bosses then take half of
 				// anything above 1.
-				int damage = (int)(monster.Hp*ran * 0.01f);
+				int damage = (int)(monster.Hp*percent * 0.01f);
 				if(damage ==0)
 				{
 					damage =1;
@@ -150,10 +150,10 @@ public class Pet : MonoBehaviour {
 				monster.Damage (damage, false);
 			}
 			else if (num == 3) {
-				Player tmp = SingleToneBase<GameManager>.Instance.Player.GetComponent<Player>();
+				Player hero = SingleToneBase<GameManager>.Instance.Player.GetComponent<Player>();
 				// Deals the player's damage plus 1 plus that damage times half the pet level;
 				// level 2 with 100 damage gives 100+1+100=201.
-				monster.Damage((int) (tmp.DamageCheck(true) + (1 + tmp.DamageCheck(true) * (0.5f * SingleToneBase<GameManager>.Instance.player_ST.Pet_3_Level) )), false);
+				monster.Damage((int) (hero.DamageCheck(true) + (1 + hero.DamageCheck(true) * (0.5f * SingleToneBase<GameManager>.Instance.player_ST.Pet_3_Level) )), false);
 			}
 		}
 	}

@@ -5,7 +5,7 @@ public class Talk : MonoBehaviour {
 	public	GameObject	TalkBox;
 	public	UILabel		label;
 	int		count;
-	string[] st = new string[]{"여기까지 오시다니..\n진짜 징하시네.." , "진심 여기까지 온다고\n고생하셨으요." , "많은 걸 안바랍니다.광고만 봐주세요." , "앗...거긴.." , "아직 안끝났음"};
+	string[] lines = new string[]{"여기까지 오시다니..\n진짜 징하시네.." , "진심 여기까지 온다고\n고생하셨으요." , "많은 걸 안바랍니다.광고만 봐주세요." , "앗...거긴.." , "아직 안끝났음"};
 	// Use this for initialization
 	void Start () {
 	}
@@ -21,15 +21,15 @@ public class Talk : MonoBehaviour {
 		StartCoroutine( "talk" );
 	}
 	/// <summary>
-	/// Each line stays 7 seconds; once count reaches st.Length, the object is hidden instead.
+	/// Each line stays 7 seconds; once count reaches lines.Length, the object is hidden instead.
 	/// </summary>
 	IEnumerator talk(){
-		if( st.Length == count ){
+		if( lines.Length == count ){
 			StopCoroutine( "talk" );
 			gameObject.SetActive( false );
 		}
 		else{
-			label.text = st[ count++ ];
+			label.text = lines[ count++ ];
 		}
 		yield return new WaitForSeconds( 7 );
 		StartCoroutine( "talk" );

@@ -18,12 +18,12 @@ public class TouchPad : MonoBehaviour {
 			for( int i = 0; i < touches.Length; i++ )
 			{
 				Ray ray = ca.ScreenPointToRay (touches[i].position);
-				RaycastHit wall;
-				if (Physics.Raycast (ray, out wall, float.PositiveInfinity)) {
+				RaycastHit hit;
+				if (Physics.Raycast (ray, out hit, float.PositiveInfinity)) {
 					// Only a touch's first frame counts. touchDeley is set below and not cleared
 					// here, so later taps are ignored until it is false again.
 					if (Input.GetTouch(i).phase == TouchPhase.Began && !SingleToneBase<GameManager>.Instance.touchDeley) {
-						if( wall.collider.name == "TouchPad" ){
+						if( hit.collider.name == "TouchPad" ){
 							SingleToneBase<GameManager>.Instance.touchDeley = true;
 							player = SingleToneBase<GameManager>.Instance.Player.GetComponent<Player>();
 							if( player.PS == PlayerState.attack){
@@ -36,7 +36,7 @@ public class TouchPad : MonoBehaviour {
 							// so it applies relative to the NGUI root.
 							Ani.transform.parent = SingleToneBase<GameManager>.Instance.NguiRoot.transform;
 							Ani.transform.localScale = new Vector3(1.2f,1.2f,1.2f);
-							Ani.transform.position = wall.point;
+							Ani.transform.position = hit.point;
 						}
 					}
 				}
