@@ -1,6 +1,4 @@
 using UnityEngine;
 
 public class GoogleIABEventListener : MonoBehaviour {
-
-    public GoogleIABEventListener() { }
 }
