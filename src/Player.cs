@@ -183,18 +183,18 @@ public class Player : MonoBehaviour {
 				LevelStartPos = -344;
 			}
 			SingleToneBase<GameManager>.Instance.Player.transform.Translate(Vector3.right * 1f * Time.smoothDeltaTime);
-			// Arriving hands control to the player: touch is enabled, the first hit lands at once,
-			// and the game is saved.
+			// Arriving hands control to the player: touch and the power button are enabled, the first
+			// hit lands at once, and the game is saved.
 			if(SingleToneBase<GameManager>.Instance.Player.transform.localPosition.x >= LevelStartPos)
 			{
 				Startwalk = false;
 				SingleToneBase<GameManager>.Instance.TouchPad.SetActive(true);
+				SingleToneBase<GameManager>.Instance.PoewrBtn_block = false;
 				OnAttack(false);
 				if(SingleToneBase<GameManager>.Instance.BossRaid)
 				{
 					SingleToneBase<BossRaidManager>.Instance.BossCount(true);
 				}
-				SingleToneBase<GameManager>.Instance.PoewrBtn_block = false;
 				SingleToneBase<GameManager>.Instance.Save();
 			}
 		}

@@ -89,6 +89,19 @@ public class BossRaidTests
 	}
 
 	[Fact]
+	public void RaidIsRefusedWhileTheHeroWalksOffAWaveHisFirstHitCleared()
+	{
+		Play p = Profile(s => { s.stage = 31; s.MonsterNum = 1; s.BossTicket = 10; s.Weapon[0].damage = 2000000; });
+		p.Do("call BossRaidManager BossBtn");
+		bool walkedOut = false;
+		p.Until(() => { walkedOut |= Hero.Endwalk; p.Do("call BossRaid_1 BossEnter", "call CostumeBoss_1 BossEnter"); return ST.stage == 32; }, 10);
+		Assert.True(walkedOut);
+		Assert.Equal(10, ST.BossTicket);
+		Assert.False(Raids.IsBossRaid);
+		NoErrors();
+	}
+
+	[Fact]
 	public void KilledRaidBossDropsItsWeaponNowAndThen()
 	{
 		Play p = Profile(s => { s.stage = 15; s.BossTicket = 100; s.Power = 100000; s.Jelly = 0; });
